@@ -1,0 +1,35 @@
+using Elvelio.Channels.SignalR.Scopes;
+using Elvelio.Tools.Communication;
+using Elvelio.Tools.Communication.Live;
+using Elvelio.Tools.Serialization;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Elvelio.Appliances.Core.Events
+{
+    public class ApplianceDeletedEvent : IScopedEvent, INamespacedEvent
+    {
+        public ApplianceDeletedEvent()
+        {
+        }
+
+        [SetsRequiredMembers]
+        public ApplianceDeletedEvent(Appliance appliance)
+        {
+            Appliance = appliance;
+        }
+
+        public required Appliance Appliance { get; init; }
+        public IEnumerable<ILiveEventScope> Scopes => new[] { new CustomerScope(Appliance.CustomerId) };
+
+        public string Namespace => Appliance.Id.ToString();
+
+        public ISerialization GetSerialization()
+        {
+            return new ApplianceDeletedEventSerialization()
+            {
+                Appliance = Appliance.SerializeToByteArray()
+            };
+        }
+    }
+}

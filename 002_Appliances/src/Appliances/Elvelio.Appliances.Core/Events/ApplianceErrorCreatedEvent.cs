@@ -1,0 +1,52 @@
+using Elvelio.Appliances.Core;
+using Elvelio.Channels.Notifications.Core;
+using Elvelio.Channels.Notifications.Core.Events;
+using Elvelio.Tools.Communication;
+using Elvelio.Tools.Communication.Live;
+using Elvelio.Tools.Serialization;
+using Elvelio.Channels.SignalR.Scopes;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Elvelio.Appliances.Core.Events
+{
+    public class ApplianceErrorCreatedEvent : IScopedEvent, IPolymorphicEvent
+    {
+        [SetsRequiredMembers]
+        public ApplianceErrorCreatedEvent(ApplianceError error)
+        {
+            Error = error;
+        }
+
+        public required ApplianceError Error { get; init; }
+
+        public IEnumerable<ILiveEventScope> Scopes => new ILiveEventScope[]
+        {
+            new CustomerScope(Error.CustomerId),
+            new ApplianceScope(Error.ApplianceId),
+        };
+
+        public ISerialization GetSerialization()
+        {
+            return new ApplianceErrorCreatedEventSerialization()
+            {
+                Error = Error.SerializeToByteArray(),
+            };
+        }
+
+        public IEnumerable<IEvent> GetAlternativeForms()
+        {
+
+            yield return new NotificationRequestedEvent(new NotificationRequest
+            {
+                CustomerId = Error.CustomerId,
+                Variant = NotificationVariant.Error,
+                Icon = NotificationIcon.Entity,
+                Link = new NotificationContent("appliances.applianceErrorDetails", new NotificationContentParameter("applianceId", Error.ApplianceId.ToString()), new NotificationContentParameter("errorId", Error.Id.ToString())),
+                Title = new NotificationContent($"notifications.appliances.errorObservation.title.{Error.Context.Type}"),
+                Message = new NotificationContent($"notifications.appliances.errorObservation.message.{Error.Context.Type}")
+            });
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using Elvelio.Tools.Generics.Data.Filters;
+using JetBrains.Annotations;
+using System;
+
+namespace Elvelio.Appliances.Core.Filters
+{
+    [UsedImplicitly]
+    public class AppliancesFilter : IFilter
+    {
+        public Guid? Id { get; init; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Elvelio.Appliances.Core
+{
+    public enum ApplianceErrorContextType
+    {
+        SlotGroupTimeout,
+        CameraDisconnected,
+        UltravioletFilterDimmed,
+        SerialPortPeripheralDisconnected
+    }
+}

@@ -1,0 +1,8 @@
+namespace Elvelio.Appliances.Core
+{
+    public enum ApplianceErrorNotificationType
+    {
+        Observation,
+        Normalization
+    }
+}

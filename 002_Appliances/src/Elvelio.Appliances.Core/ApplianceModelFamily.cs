@@ -1,0 +1,10 @@
+using Elvelio.Appliances.Core.Attributes;
+
+namespace Elvelio.Appliances.Core
+{
+    public enum ApplianceModelFamily
+    {
+        [SerialCodeIdentifier("PRS")]
+        Belravik
+    }
+}

@@ -1,0 +1,9 @@
+namespace Elvelio.Appliances.Core
+{
+    public enum ApplianceSlotGroupLayout
+    {
+        BelravikGps,
+        BelravikAbs5,
+        BelravikPolar5
+    }
+}

@@ -1,0 +1,14 @@
+using Elvelio.Appliances.Core;
+using Elvelio.Tools.Media.Paths;
+
+namespace Elvelio.Appliances.Core.Assets
+{
+    public class FirmwareFilePath : FilePath
+    {
+        public FirmwareFilePath(ApplianceModelType model)
+            : base(new[] { "FIRMWARES", model.ToString() })
+        {
+        }
+    }
+
+}

@@ -1,0 +1,8 @@
+namespace Elvelio.Appliances.Core.Calibration
+{
+    public enum ApplianceSlotGroupCalibrationDropOrigin
+    {
+        Detected,
+        Drawn
+    }
+}

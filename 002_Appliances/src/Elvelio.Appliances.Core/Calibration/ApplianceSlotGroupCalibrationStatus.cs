@@ -1,0 +1,11 @@
+namespace Elvelio.Appliances.Core.Calibration
+{
+    public enum ApplianceSlotGroupCalibrationStatus
+    {
+        Requested,
+        Scanning,
+        Detected,
+        Validated,
+        Failed
+    }
+}

@@ -1,0 +1,36 @@
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using Elvelio.Channels.SignalR.Scopes;
+using Elvelio.Tools.Communication;
+using Elvelio.Tools.Communication.Live;
+using Elvelio.Tools.Serialization;
+
+namespace Elvelio.Appliances.Core.Events;
+
+public class ApplianceSlotGroupUpdatedEvent : IEvent, INamespacedEvent, ISerializableData, IScopedEvent {
+    [SetsRequiredMembers]
+    public ApplianceSlotGroupUpdatedEvent(ApplianceSlotGroup slotGroup)
+        => SlotGroup = slotGroup;
+
+    public required ApplianceSlotGroup SlotGroup { get; init; }
+
+    public string Namespace => SlotGroup.ApplianceId.ToString();
+
+    public IEnumerable<ILiveEventScope> Scopes =>
+    [
+        new ApplianceScope(SlotGroup.ApplianceId),
+        new ApplianceSlotGroupScope(SlotGroup.ApplianceId, SlotGroup.Id)
+    ];
+
+    public ISerialization GetSerialization()
+        => new ApplianceSlotGroupUpdatedEventSerialization() {
+            SlotGroup = SlotGroup.SerializeToByteArray()
+        };
+}
+
+public class ApplianceSlotGroupUpdatedEventSerialization : ISerialization<ApplianceSlotGroupUpdatedEvent> {
+    public required byte[] SlotGroup { get; init; }
+
+    public ISerializableData Deserialize()
+        => new ApplianceSlotGroupUpdatedEvent(SlotGroup.Deserialize<ApplianceSlotGroup>());
+}

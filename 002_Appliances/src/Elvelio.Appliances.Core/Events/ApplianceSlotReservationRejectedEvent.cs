@@ -1,0 +1,29 @@
+using Elvelio.Tools.Communication;
+using Elvelio.Tools.Serialization;
+using System.Diagnostics.CodeAnalysis;
+
+namespace Elvelio.Appliances.Core.Events;
+
+public class ApplianceSlotReservationRejectedEvent() : IEvent, ISerializableData {
+    [SetsRequiredMembers]
+    public ApplianceSlotReservationRejectedEvent(ApplianceSlotReservation reservation)
+        : this() {
+        Reservation = reservation;
+    }
+
+    public required ApplianceSlotReservation Reservation { get; init; }
+
+    public ISerialization GetSerialization()
+        => new ApplianceSlotReservationRejectedEventSerialization() {
+            Reservation = Reservation.SerializeToByteArray()
+        };
+}
+
+public class ApplianceSlotReservationRejectedEventSerialization : ISerialization<ApplianceSlotReservationConfirmedEvent> {
+    public required byte[] Reservation { get; init; }
+
+    public ISerializableData Deserialize()
+        => new ApplianceSlotReservationRejectedEvent() {
+            Reservation = Reservation.Deserialize<ApplianceSlotReservation>()
+        };
+}

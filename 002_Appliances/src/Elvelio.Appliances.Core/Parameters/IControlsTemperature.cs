@@ -1,0 +1,10 @@
+namespace Elvelio.Appliances.Core.Parameters
+{
+    public interface IControlsTemperature
+    {
+        /// <summary>
+        /// Target temperature.
+        /// </summary>
+        decimal Temperature { get; }
+    }
+}

@@ -1,0 +1,13 @@
+namespace Elvelio.Appliances.Core.Requests.Calibrations
+{
+    public enum ApplianceSlotGroupCalibrationOutcome
+    {
+        Done,
+        SlotGroupNotFound,
+        CalibrationNotFound,
+        AlreadyInFlight,
+        NotReadyForValidation,
+        NoDrops
+    }
+
+}

@@ -1,0 +1,9 @@
+using System;
+
+namespace Elvelio.Appliances.Core.Requests
+{
+    public interface IScopedRequest
+    {
+        Guid CustomerId { get; }
+    }
+}

@@ -1,0 +1,9 @@
+using Elvelio.Appliances.Core.Parameters;
+
+namespace Elvelio.Appliances.Core.Status
+{
+    public interface IReportsOxygenPercentage
+    {
+        DecimalAttributeObservation OxygenPercentage { get; }
+    }
+}

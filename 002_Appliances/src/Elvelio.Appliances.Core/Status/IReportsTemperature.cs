@@ -1,0 +1,10 @@
+using System.Collections.Generic;
+
+namespace Elvelio.Appliances.Core.Status
+{
+    public interface IReportsTemperature
+    {
+        DecimalAttributeObservation Temperature { get; }
+        IReadOnlyList<IdentifiedDecimalAttributeObservation> IndividualTemperatures { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Elvelio.Channels.Notifications.Core;
+
+public enum NotificationIcon
+{
+    Empty,
+    VariantDefault,
+}

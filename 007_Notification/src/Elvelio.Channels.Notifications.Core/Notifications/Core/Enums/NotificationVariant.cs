@@ -1,0 +1,10 @@
+namespace Elvelio.Channels.Notifications.Core;
+
+public enum NotificationVariant
+{
+    Success,
+    Information,
+    Warning,
+    Danger,
+    Critical
+}

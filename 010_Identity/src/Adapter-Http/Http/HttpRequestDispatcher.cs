@@ -1,0 +1,28 @@
+namespace Elvelio.Tools.Application.Adapter.Http;
+
+public class HttpRequestDispatcher
+{
+    private readonly IHttpClientFactory httpClientFactory;
+
+    public HttpRequestDispatcher(IHttpClientFactory httpClientFactory)
+    {
+        this.httpClientFactory = httpClientFactory;
+    }
+
+    public HttpResponseMessage Send(HttpRequestMessageProvider requestProvider,
+        CancellationToken? cancellationToken = default)
+    {
+        var task = SendAsync(requestProvider, cancellationToken);
+
+        return task.Result;
+    }
+
+    public virtual async Task<HttpResponseMessage> SendAsync(HttpRequestMessageProvider requestProvider,
+        CancellationToken? cancellationToken = default)
+    {
+        var httpClient = httpClientFactory.CreateClient();
+        var httpRequestMessage = requestProvider();
+
+        return await httpClient.SendAsync(httpRequestMessage, cancellationToken ?? CancellationToken.None);
+    }
+}

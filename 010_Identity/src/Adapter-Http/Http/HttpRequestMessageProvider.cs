@@ -1,0 +1,3 @@
+namespace Elvelio.Tools.Application.Adapter.Http;
+
+public delegate HttpRequestMessage HttpRequestMessageProvider();

@@ -1,0 +1,11 @@
+using System.Diagnostics.CodeAnalysis;
+using System.Net.Http.Headers;
+
+namespace Elvelio.Tools.Application.Identity.Authentication;
+
+public interface IReadableAuthenticationManager
+{
+    bool TryReadAccessToken([NotNullWhen(true)] out string accessToken);
+    bool TryReadRefreshToken([NotNullWhen(true)] out string refreshToken);
+    bool TryReadDeviceId([NotNullWhen(true)] out string deviceId);
+}

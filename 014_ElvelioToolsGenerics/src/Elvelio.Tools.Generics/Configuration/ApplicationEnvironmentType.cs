@@ -1,0 +1,8 @@
+namespace Elvelio.Tools.Generics.Configuration;
+
+public enum ApplicationEnvironmentType
+{
+    Development,
+    Staging,
+    Production
+}

@@ -1,0 +1,8 @@
+using Microsoft.Extensions.DependencyInjection;
+
+namespace Elvelio.Tools.Generics.Configuration;
+
+public interface IApplicationConfiguration<in TConfigurableType>
+{
+    void Configure(TConfigurableType configurable);
+}

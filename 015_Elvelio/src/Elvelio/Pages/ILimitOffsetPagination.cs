@@ -1,0 +1,10 @@
+using System.Diagnostics.CodeAnalysis;
+
+namespace Elvelio.Tools.Generics.Data.Pages;
+
+public interface ILimitOffsetPagination
+    : IPagination
+{
+    int PageNumber { get; }
+    int PageSize { get; }
+}

@@ -1,0 +1,12 @@
+#nullable disable
+namespace Elvelio.Tools.Serialization;
+
+public interface ISerializableData
+{
+    ISerialization GetSerialization();
+}
+
+public interface ISerialization
+{
+    ISerializableData Deserialize();
+}

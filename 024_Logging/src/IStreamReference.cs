@@ -1,0 +1,6 @@
+namespace Elvelio.Tools.Storage.Streaming;
+
+public interface IStreamReference : IStoredObjectReference, IDisposable, IAsyncDisposable
+{
+    Stream Stream { get; }
+}

@@ -1,0 +1,22 @@
+using Elvelio.Tools.Media.Paths;
+using Elvelio.Tools.Observability.Logging;
+
+namespace Elvelio.Tools.Storage.Logging.Messages;
+
+public class StorageDeleteResponseMessage : ILogMessage
+{
+    private readonly OperatingSystemBasedFilePath filePath;
+    private readonly IStorage storage;
+
+    public StorageDeleteResponseMessage(IStorage storage, FilePath filePath)
+    {
+        this.filePath = new OperatingSystemBasedFilePath(filePath);
+        this.storage = storage;
+    }
+
+    public Exception? Exception => null;
+
+    public string MessageTemplate => "Deleted file {FilePath} using {Storage}";
+
+    public object?[]? Parameters => [filePath, storage.Name];
+}

@@ -1,0 +1,26 @@
+namespace Elvelio.Tools.Storage.Streaming;
+
+public class StreamReference : IStreamReference
+{
+    public StreamReference(string path, Stream writableStream)
+    {
+        Path = path;
+        Stream = writableStream;
+    }
+
+    public string Path { get; }
+
+    public Stream Stream { get; }
+
+    public async ValueTask DisposeAsync()
+    {
+        GC.SuppressFinalize(this);
+        await Stream.DisposeAsync();
+    }
+
+    public void Dispose()
+    {
+        GC.SuppressFinalize(this);
+        Stream.Dispose();
+    }
+}

@@ -1,0 +1,5 @@
+namespace Paprika.Application.Installer.Components;
+public interface IComponent<out TContent>
+{
+    public TContent GetContent();
+}

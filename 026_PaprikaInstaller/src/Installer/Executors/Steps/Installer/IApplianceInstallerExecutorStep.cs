@@ -1,0 +1,9 @@
+using System.Threading.Tasks;
+using Paprika.Application.Installer.Components;
+using Paprika.Application.Installer.Installers;
+namespace Paprika.Application.Installer.Executors.Steps.Installer;
+public interface IApplianceInstallerExecutorStep
+{
+    string Status { get; }
+    Task<FeedbackComponent> Execute(IApplianceInstaller installer);
+}

@@ -1,0 +1,7 @@
+using Elvelio.Appliances.Core;
+namespace Paprika.Application.Installer.Layouts;
+public interface ILayout
+{
+    int NumberOfSlots { get; }
+    SlotRelativePosition GetSlotRelativePosition(ApplianceSlot slot);
+}

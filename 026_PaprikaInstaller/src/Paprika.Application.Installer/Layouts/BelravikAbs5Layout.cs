@@ -1,0 +1,42 @@
+using Elvelio.Appliances.Core;
+
+namespace Paprika.Application.Installer.Layouts;
+
+/// <summary>
+/// Belravik ABS Brush 5 Tips layout.
+/// The first slot is located at the center of the table, and the remaining four are positioned evenly across the surface.
+/// </summary>
+public class BelravikAbs5Layout : ILayout
+{
+    private static int OuterCircleSlots => 4;
+
+    private static double BaseAngle => 2 * Math.PI / OuterCircleSlots;
+    private const decimal RadiusDistance = 11.00m;
+
+    public int NumberOfSlots => 5;
+
+    public SlotRelativePosition? GetSlotRelativePosition(ApplianceSlot parameter)
+    {
+        decimal x = 0, y = 0;
+
+        if (parameter.Index > NumberOfSlots || parameter.Index < 0)
+        {
+            return null;
+        }
+
+        if (parameter.Index > 1)
+        {
+            y = RadiusDistance * (decimal)Math.Sin((parameter.Index - 2) * (BaseAngle + Math.PI));
+            x = RadiusDistance * (decimal)Math.Cos((parameter.Index - 2) * (BaseAngle + Math.PI));
+        }
+
+        return new SlotRelativePosition
+        {
+            Layout = ApplianceSlotGroupLayout.Spread,
+            Row = 1,
+            Column = 1,
+            X = Math.Round(y, 2),
+            Y = Math.Round(x, 2),
+        };
+    }
+}

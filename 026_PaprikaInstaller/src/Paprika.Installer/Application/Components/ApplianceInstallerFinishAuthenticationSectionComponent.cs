@@ -1,0 +1,8 @@
+using Paprika.Application.Installer.Installers.Belravik;
+
+namespace Paprika.Application.Installer.Components;
+
+public class ApplianceAutoCalibrationSectionHeaderComponent : SectionHeaderComponent
+{
+    protected override string Title => "Auto-calibrate slot groups from fiducials";
+}

@@ -1,0 +1,27 @@
+using Elvelio.Appliances.API.Adapter;
+using Elvelio.Tools.Observability.Logging;
+using Paprika.Application.Installer.Components;
+using Paprika.Application.Installer.Installers;
+using Paprika.Application.Installer.Installers.Belravik;
+using Paprika.Application.Metadata;
+
+namespace Paprika.Application.Installer.Executors.Steps.Installer;
+
+public class ApplianceInstallerParametersExecutorStep(AppliancesApiAdapter appliancesApiAdapter, ILogger logger) : IApplianceInstallerExecutorStep
+{
+    private readonly AppliancesApiAdapter appliancesApiAdapter = appliancesApiAdapter;
+    private readonly ILogger logger = logger;
+
+    public string Status => "Saving appliance parameters...";
+
+    public async Task<FeedbackComponent> Execute(IApplianceInstaller installer)
+    {
+        Elvelio.Appliances.Core.Appliance appliance = await ApplicationMetadata.Core.Appliance.Get();
+        Elvelio.Appliances.Core.Requests.Parameters.SaveApplianceParametersRequest request = installer.GetApplianceParametersRequest(appliance);
+        Elvelio.Appliances.Core.ApplianceParameters applianceParameters = await appliancesApiAdapter.Parameters.Save(request);
+        await ApplicationMetadata.Core.ApplianceParameters.Set(applianceParameters);
+
+        FeedbackSuccessComponent feedback = new("Appliance parameters saved successfully!");
+        return feedback;
+    }
+}

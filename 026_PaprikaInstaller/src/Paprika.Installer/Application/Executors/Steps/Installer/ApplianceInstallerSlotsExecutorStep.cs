@@ -1,0 +1,25 @@
+using Elvelio.Tools.Observability.Logging;
+using Paprika.Application.Installer.Components;
+using Paprika.Application.Installer.Installers;
+using Paprika.Application.Metadata;
+using Paprika.Application.Metadata.Models;
+
+namespace Paprika.Application.Installer.Executors.Steps.Installer;
+
+public class ApplianceInstallerSlotsExecutorStep : IApplianceInstallerExecutorStep
+{
+    public string Status => "Saving slot group positions...";
+
+    public async Task<FeedbackComponent> Execute(IApplianceInstaller installer)
+    {
+        List<SlotGroupPositionMetadata> slotGroupPositions = [];
+        foreach (Elvelio.Appliances.Core.ApplianceSlotGroup slotGroupResponse in await ApplicationMetadata.Core.ApplianceSlotGroups.Get())
+        {
+            SlotGroupPositionMetadata slotGroupPosition = installer.GetSlotGroupPositionMetadata(slotGroupResponse);
+            slotGroupPositions.Add(slotGroupPosition);
+        }
+        await ApplicationMetadata.Sentinel.SlotGroupPositions.Set(slotGroupPositions.OrderBy(group => group.Index));
+
+        return new FeedbackSuccessComponent("Slot group positions installed successfully!");
+    }
+}

@@ -1,0 +1,3 @@
+namespace Paprika.Application.Metadata;
+
+public delegate TData MetadataUnitUpdateFactory<TData>(TData data);

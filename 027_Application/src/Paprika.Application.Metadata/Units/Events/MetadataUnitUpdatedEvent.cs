@@ -1,0 +1,3 @@
+namespace Paprika.Application.Metadata.Units.Events;
+
+public delegate void MetadataUnitUpdatedEvent<in TData>(TData value);

@@ -1,0 +1,172 @@
+using Elvelio.Tools.Application.Adapter.Http;
+using Paprika.Vision.Core;
+using Paprika.Vision.Core.Requests;
+using System.Net.Http.Json;
+
+namespace Paprika.Vision.Adapter;
+
+public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
+{
+    private readonly HttpAdapterUriProvider<VisionApiAdapter> uriProvider;
+
+    public VisionApiAdapter
+    (
+        HttpRequestDispatcher httpRequestDispatcher,
+        HttpAdapterUriProvider<VisionApiAdapter> uriProvider
+    ) : base(httpRequestDispatcher)
+    {
+        this.uriProvider = uriProvider;
+    }
+
+    public Task AcquireDevices()
+    {
+        var baseUri =
+            this.uriProvider.Get("device/acquire");
+
+        var httpRequestMessageGenerator =
+            new HttpRequestMessageProvider(() =>
+            {
+                return new HttpRequestMessage(HttpMethod.Post, baseUri);
+            });
+
+        return this.SendRequest(httpRequestMessageGenerator);
+    }
+
+    public Task ReleaseDevices()
+    {
+        var baseUri =
+            this.uriProvider.Get("device/release");
+
+        var httpRequestMessageGenerator =
+            new HttpRequestMessageProvider(() =>
+            {
+                return new HttpRequestMessage(HttpMethod.Post, baseUri);
+            });
+
+        return this.SendRequest(httpRequestMessageGenerator);
+    }
+
+    public Task Calibrate()
+    {
+        var baseUri =
+            uriProvider.Get("robot");
+
+        var httpRequestMessageGenerator =
+            new HttpRequestMessageProvider(() =>
+            {
+                return new HttpRequestMessage(HttpMethod.Patch, baseUri);
+            });
+
+        return SendRequest(httpRequestMessageGenerator);
+    }
+
+    public Task MoveTo(MovementRequest movementRequest)
+    {
+        var baseUri =
+            uriProvider.Get("robot");
+
+        var httpRequestMessageGenerator =
+            new HttpRequestMessageProvider(() =>
+            {
+                return new HttpRequestMessage
+                {
+                    RequestUri = baseUri,
+                    Method = HttpMethod.Post,
+                    Content = JsonContent.Create(movementRequest),
+                };
+            });
+
+        return SendRequest(httpRequestMessageGenerator);
+    }
+
+    public Task HealthCheck()
+    {
+        var baseUri =
+            uriProvider.Get("health");
+
+        var httpRequestMessageGenerator =
+            new HttpRequestMessageProvider(() =>
+            {
+                return new HttpRequestMessage
+                {
+                    RequestUri = baseUri,
+                    Method = HttpMethod.Get,
+                };
+            });
+
+        return SendRequest(httpRequestMessageGenerator);
+    }
+
+    public Task<Frame> CaptureFrame()
+    {
+        var baseUri =
+            uriProvider.Get("capture");
+
+        var httpRequestMessageGenerator =
+            new HttpRequestMessageProvider(() =>
+            {
+                return new HttpRequestMessage
+                {
+                    RequestUri = baseUri,
+                    Method = HttpMethod.Post,
+                };
+            });
+
+        return SendRequestAndParseJsonContent<Frame>(httpRequestMessageGenerator);
+    }
+
+    public Task<IEnumerable<Frame>> Scan(ScanRequest scanRequest)
+    {
+        var baseUri =
+            uriProvider.Get("scan");
+
+        var httpRequestMessageGenerator =
+            new HttpRequestMessageProvider(() =>
+            {
+                return new HttpRequestMessage
+                {
+                    RequestUri = baseUri,
+                    Method = HttpMethod.Post,
+                    Content = JsonContent.Create(scanRequest),
+                };
+            });
+
+        return SendRequestAndParseJsonContent<IEnumerable<Frame>>(httpRequestMessageGenerator);
+    }
+
+    public Task<FiducialSearchResult> Fiducial(FiducialSearchRequest fiducialSearchRequest)
+    {
+        var baseUri = uriProvider.Get("fiducial");
+
+        var requestMessageProvider =
+            new HttpRequestMessageProvider(() =>
+            {
+                return new HttpRequestMessage
+                {
+                    RequestUri = baseUri,
+                    Method = HttpMethod.Post,
+                    Content = JsonContent.Create(fiducialSearchRequest),
+                };
+            });
+
+        return SendRequestAndParseJsonContent<FiducialSearchResult>(requestMessageProvider);
+    }
+
+    public Task<PixelScaleMeasurementResult> MeasurePixelScale(PixelScaleMeasurementRequest pixelScaleMeasurementRequest)
+    {
+        var baseUri = uriProvider.Get("fiducial/scale");
+
+        var requestMessageProvider =
+            new HttpRequestMessageProvider(() =>
+            {
+                return new HttpRequestMessage
+                {
+                    RequestUri = baseUri,
+                    Method = HttpMethod.Post,
+                    Content = JsonContent.Create(pixelScaleMeasurementRequest),
+                };
+            });
+
+        return SendRequestAndParseJsonContent<PixelScaleMeasurementResult>(requestMessageProvider);
+    }
+}
