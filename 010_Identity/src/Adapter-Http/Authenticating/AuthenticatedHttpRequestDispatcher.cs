@@ -47,9 +47,9 @@ public class AuthenticatedHttpRequestDispatcher : HttpRequestDispatcher
         return () => requestProvider.Invoke().WithAccessToken(authentication.AccessToken);
     }
 
-    private async Task<Authentication> GetCachedAuthentication(bool forceNewAuthentication = false)
+    private async Task<Elvelio.Tools.Application.Adapter.Identity.Authentication> GetCachedAuthentication(bool forceNewAuthentication = false)
     {
-        Authentication? authentication = null;
+        Elvelio.Tools.Application.Adapter.Identity.Authentication? authentication = null;
         var authenticationScope = authenticationScopeFactory.Build();
 
         if (!forceNewAuthentication)

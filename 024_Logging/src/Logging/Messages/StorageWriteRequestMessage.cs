@@ -20,4 +20,6 @@ public class StorageWriteRequestMessage : ILogMessage
     public Exception? Exception => null;
 
     public string MessageTemplate => "Writing file {FilePath} with {Bytes} byte(s) using {Storage}";
+
+    public object?[]? Parameters => [filePath, data.Length, storage.Name];
 }

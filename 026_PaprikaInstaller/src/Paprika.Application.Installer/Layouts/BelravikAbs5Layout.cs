@@ -32,7 +32,7 @@ public class BelravikAbs5Layout : ILayout
 
         return new SlotRelativePosition
         {
-            Layout = ApplianceSlotGroupLayout.Spread,
+            Layout = ApplianceSlotGroupLayout.BelravikAbs5,
             Row = 1,
             Column = 1,
             X = Math.Round(y, 2),

@@ -42,7 +42,7 @@ public class BelravikGpsLayout : ILayout
 
         return new SlotRelativePosition
         {
-            Layout = ApplianceSlotGroupLayout.Array,
+            Layout = ApplianceSlotGroupLayout.BelravikGps,
             Row = calculatedRow,
             Column = calculatedColumn,
             X = ((2 * calculatedColumn) - 3) * DistanceBetweenColumns,

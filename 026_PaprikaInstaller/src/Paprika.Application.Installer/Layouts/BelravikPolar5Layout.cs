@@ -26,7 +26,7 @@ public class BelravikPolar5Layout : ILayout
 
         return new SlotRelativePosition
         {
-            Layout = ApplianceSlotGroupLayout.Circular,
+            Layout = ApplianceSlotGroupLayout.BelravikPolar5,
             Row = 1,
             Column = 1,
             X = Math.Round(x, 2),

@@ -133,7 +133,7 @@ namespace Elvelio.Appliances.Core.Calibration
         /// <summary>
         /// A run is in flight while the pipeline can still write to it.
         /// </summary>
-        public bool InFlight => this.Status is ApplianceSlotGroupCalibrationStatus.Pending or ApplianceSlotGroupCalibrationStatus.Running;
+        public bool InFlight => this.Status is ApplianceSlotGroupCalibrationStatus.Requested or ApplianceSlotGroupCalibrationStatus.Scanning;
 
         /// <summary>
         /// Usable by scanning only once VALIDATED.

@@ -41,7 +41,9 @@ namespace Elvelio.Appliances.Core.Events
             yield return new NotificationRequestedEvent(new NotificationRequest
             {
                 CustomerId = Error.CustomerId,
-                Variant = NotificationVariant.Error,
+                AssetId = null,
+                UserId = null,
+                Variant = NotificationVariant.Danger,
                 Icon = NotificationIcon.Entity,
                 Link = new NotificationContent("appliances.applianceErrorDetails", new NotificationContentParameter("applianceId", Error.ApplianceId.ToString()), new NotificationContentParameter("errorId", Error.Id.ToString())),
                 Title = new NotificationContent($"notifications.appliances.errorObservation.title.{Error.Context.Type}"),

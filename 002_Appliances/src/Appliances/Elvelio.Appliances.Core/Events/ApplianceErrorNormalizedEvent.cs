@@ -40,7 +40,9 @@ namespace Elvelio.Appliances.Core.Events
             yield return new NotificationRequestedEvent(new NotificationRequest
             {
                 CustomerId = Error.CustomerId,
-                Variant = NotificationVariant.Resolution,
+                AssetId = null,
+                UserId = null,
+                Variant = NotificationVariant.Success,
                 Icon = NotificationIcon.Entity,
                 Link = new NotificationContent("appliances.applianceErrorDetails", new NotificationContentParameter("applianceId", Error.ApplianceId.ToString()), new NotificationContentParameter("errorId", Error.Id.ToString())),
                 Title = new NotificationContent($"notifications.appliances.errorNormalization.title.{Error.Context.Type}"),

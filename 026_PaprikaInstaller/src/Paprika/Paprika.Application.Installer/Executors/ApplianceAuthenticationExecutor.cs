@@ -35,7 +35,7 @@ public class ApplianceAuthenticationExecutor : IExecutor
         Renderer.Prompt(new AuthenticationEmailAddressInputComponent(), out var emailAddress);
         Renderer.Prompt(new AuthenticationPasswordInputComponent(), out var password);
         
-        await Renderer.Status().AutoRefresh()
+        await Renderer.Status().AutoRefresh(true)
             .StartAsync("Validating credentials...", context=> HandleCredentials(context, emailAddress, password))
             .ContinueWith(QuitIfFailed);
     }

@@ -4,4 +4,5 @@ public enum NotificationIcon
 {
     Empty,
     VariantDefault,
+    Entity,
 }

@@ -43,7 +43,7 @@ public class LineV1ApplianceInstaller : SlotGroupBasedApplianceInstaller
 
     public override int ScannerPeriodInSeconds => 180;
 
-    public override ApplianceModelType Model => ApplianceModelType.BelravikV1Pro;
+    public override ApplianceModelType Model => ApplianceModelType.LineV1;
 
     public override ScalarRangeMetadata SafeFocusRange => new(1, 1);
 
@@ -82,7 +82,7 @@ public class LineV1ApplianceInstaller : SlotGroupBasedApplianceInstaller
         foreach (var slotPositionMetadata in base.GetSlotPositionMetadata(slotGroup, slot))
         {
             if (slotGroup.Index == Sg10Index &&
-                slotPositionMetadata.Layout == ApplianceSlotGroupLayout.CircularAbs5 &&
+                slotPositionMetadata.Layout == ApplianceSlotGroupLayout.BelravikAbs5 &&
                 Sg10Abs5SlotPositions.TryGetValue(slot.Index, out var calibratedPosition))
             {
                 yield return new SlotPositionMetadata

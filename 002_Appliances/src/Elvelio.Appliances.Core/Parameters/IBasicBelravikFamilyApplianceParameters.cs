@@ -1,0 +1,7 @@
+namespace Elvelio.Appliances.Core.Parameters.Controls.Controllers
+{
+    public interface IBasicBelravikFamilyApplianceParameters
+        : IControlsTemperature, IControlsOxygenPercentage, IControlsCarbonDioxidePercentage
+    {
+    }
+}

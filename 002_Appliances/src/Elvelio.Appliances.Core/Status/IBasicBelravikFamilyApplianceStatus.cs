@@ -1,0 +1,7 @@
+namespace Elvelio.Appliances.Core.Status.Belravik
+{
+    public interface IBasicBelravikFamilyApplianceStatus
+        : IReportsTemperature, IReportsOxygenPercentage, IReportsCarbonDioxidePercentage
+    {
+    }
+}

@@ -1,0 +1,5 @@
+namespace Elvelio.Channels.Notifications.Core;
+
+public interface INotificationRequest : INotificationProperties, Tools.Serialization.ISerializableData
+{
+}

@@ -1,0 +1,5 @@
+namespace Elvelio.Tools.Application.Adapter.Http;
+
+public interface IHttpAdapter
+{
+}

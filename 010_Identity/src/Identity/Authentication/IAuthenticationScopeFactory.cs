@@ -1,0 +1,7 @@
+using Elvelio.Tools.Generics.Patterns.Building;
+
+namespace Elvelio.Tools.Application.Adapter.Identity;
+
+public interface IAuthenticationScopeFactory : IFactory<IAuthenticationScope>
+{
+}

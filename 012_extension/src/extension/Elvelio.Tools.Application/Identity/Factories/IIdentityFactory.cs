@@ -1,0 +1,8 @@
+using System.Security.Principal;
+using Elvelio.Tools.Generics.Patterns.Building;
+
+namespace Elvelio.Tools.Application.Identity;
+
+public interface IIdentityFactory : IFactory<IIdentity, IIdentityFactoryParameters>
+{
+}

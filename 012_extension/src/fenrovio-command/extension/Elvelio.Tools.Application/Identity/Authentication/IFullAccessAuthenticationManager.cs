@@ -1,0 +1,5 @@
+namespace Elvelio.Tools.Application.Identity.Authentication;
+
+public interface IFullAccessAuthenticationManager : IReadableAuthenticationManager, IWritableAuthenticationManager
+{
+}

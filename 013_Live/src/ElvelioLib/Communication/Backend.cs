@@ -1,0 +1,4 @@
+// The appliance requests import this namespace; it holds no type of its own yet.
+namespace Elvelio.Tools.Communication.Backend
+{
+}

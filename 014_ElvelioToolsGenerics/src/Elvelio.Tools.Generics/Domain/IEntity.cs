@@ -1,0 +1,5 @@
+namespace Elvelio.Tools.Generics.Domain;
+
+public interface IEntity : IReadOnlyEntity
+{
+}

@@ -1,0 +1,7 @@
+using Elvelio.Tools.Serialization;
+
+namespace Elvelio.Tools.Generics.Domain;
+
+public interface IReadOnlyEntity : ISerializableData
+{
+}

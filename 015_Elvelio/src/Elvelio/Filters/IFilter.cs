@@ -1,0 +1,5 @@
+namespace Elvelio.Tools.Generics.Data.Filters;
+
+public interface IFilter
+{
+}

@@ -1,0 +1,5 @@
+namespace Elvelio.Tools.Generics.Patterns.Caching;
+
+public interface ICache<TValueType>
+{
+}

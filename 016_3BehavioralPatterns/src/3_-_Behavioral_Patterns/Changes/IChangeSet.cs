@@ -1,0 +1,5 @@
+namespace Elvelio.Tools.Generics.Patterns.Changes;
+
+public interface IChangeSet<TValue> : IChange<TValue>
+{
+}

@@ -1,0 +1,7 @@
+using Elvelio.Tools.Generics.Patterns.Building;
+
+namespace Elvelio.Tools.Observability.Logging;
+
+public interface ILoggerFactory : IFactory<ILogger, LogPrefix>
+{
+}

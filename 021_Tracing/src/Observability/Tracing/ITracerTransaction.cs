@@ -1,0 +1,5 @@
+namespace Elvelio.Tools.Observability.Tracing;
+
+public interface ITracerTransaction : ITracerSpan
+{
+}

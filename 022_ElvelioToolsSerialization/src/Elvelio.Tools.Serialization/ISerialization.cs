@@ -1,0 +1,6 @@
+namespace Elvelio.Tools.Serialization;
+
+public interface ISerialization<TSerializableType> : ISerialization
+    where TSerializableType : ISerializableData
+{
+}

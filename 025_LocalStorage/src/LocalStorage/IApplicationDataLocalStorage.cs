@@ -1,0 +1,8 @@
+namespace Elvelio.Tools.Storage.Local;
+
+/// <summary>
+///     Local storage inside the application data directory.
+/// </summary>
+public interface IApplicationDataLocalStorage : ILocalStorage
+{
+}

@@ -1,0 +1,5 @@
+using Spectre.Console;
+namespace Paprika.Application.Installer.Components;
+public interface IInteractiveComponent<TData> : IComponent<IPrompt<TData>>
+{
+}

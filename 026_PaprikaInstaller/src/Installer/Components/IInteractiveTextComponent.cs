@@ -1,0 +1,4 @@
+namespace Paprika.Application.Installer.Components;
+public interface IInteractiveTextComponent : IInteractiveComponent<string>
+{
+}
