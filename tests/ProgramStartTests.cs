@@ -6,12 +6,12 @@ public class ProgramStartTests
     public void Start_WithEmptyMetadataFolder_ShowsHeaderAndAsksForTheEmailAddress()
     {
         var configHome = Directory.CreateTempSubdirectory("paprika-start-").FullName;
+        using var terminal = new ProgramTerminal(configHome, new Dictionary<string, string?>());
 
-        var (_, output) = TestEnvironment.RunProgram(configHome, new Dictionary<string, string>());
+        terminal.WaitFor("Enter your email address:");
 
-        Assert.Contains("Paprika.Application.Installer", output);
-        Assert.Contains("1. Appliance Installation - Checking Existing Appliance", output);
-        Assert.Contains("No previously configured appliance found", output);
-        Assert.Contains("Enter your email address:", output);
+        Assert.Contains("Paprika.Application.Installer", terminal.Output);
+        Assert.Contains("1. Appliance Installation - Checking Existing Appliance", terminal.Output);
+        Assert.Contains("No previously configured appliance found", terminal.Output);
     }
 }
