@@ -6,7 +6,7 @@ namespace Paprika.Application.Installer.Tests;
 /// <summary>
 /// Starts the platform stand-in (stubs/Platform: identity, Assets, Appliances and vision) in this process on a free
 /// loopback port and points this process's IDENTITY_API_URL, ASSETS_API_URL, APPLIANCES_API_URL and VISION_API_URL
-/// at it (the programs that <see cref="TestEnvironment.RunProgram"/> starts inherit them); Dispose stops it and
+/// at it (the programs that <see cref="ProgramTerminal"/> starts inherit them); Dispose stops it and
 /// restores the variables. Usable as a class fixture; <see cref="Start"/> takes settings such as
 /// <c>--Vision:FiducialsFile=/path/fiducials.json</c>.
 /// </summary>
