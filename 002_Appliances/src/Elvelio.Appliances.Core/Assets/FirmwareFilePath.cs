@@ -9,6 +9,11 @@ namespace Elvelio.Appliances.Core.Assets
             : base(new[] { "FIRMWARES", model.ToString() })
         {
         }
+
+        public FirmwareFilePath(IEnumerable<string> segments)
+            : base(segments)
+        {
+        }
     }
 
 }
