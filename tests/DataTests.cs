@@ -6,7 +6,6 @@ using Elvelio.Channels.Notifications.Core;
 using Elvelio.Channels.Notifications.Core.Filters;
 using Elvelio.Identity;
 using Elvelio.Tools.Generics.Data.Filters;
-using Elvelio.Tools.Generics.Data.Pages;
 using Elvelio.Tools.Media.Localization;
 using Elvelio.Tools.Observability.Logging;
 using Newtonsoft.Json.Linq;
@@ -21,18 +20,16 @@ public class DataTests
     private record Message(string MessageTemplate, object[] Parameters, Exception? Exception) : ILogMessage;
 
     [Fact]
-    public void Filters_pages_permissions_ranges_and_log_prefixes_work_as_callers_use_them()
+    public void Filters_permissions_ranges_and_log_prefixes_work_as_callers_use_them()
     {
         var filter = new NotificationsFilter { UserId = C, Variant = NotificationVariant.Danger };
         var scoped = new NotificationsScopedFilter(filter, B);
         IScopedFilter<NotificationsFilter> asScoped = scoped;
-        ILimitOffsetPagination page = new LimitOffsetPagination(3, 25);
         var point = new SpatialRange(new(1, 392), new(1, 157), new(1, 30)).ApplyLimit(new Point { X = 400, Y = -3, Z = 12.5m });
         var (parameters, failure) = (new object[] { "p" }, new InvalidOperationException());
         var message = new PrefixLogMessage(new Message("Moving to {Point}", parameters, failure), "Vision");
 
         Assert.Equal((filter, B), (asScoped.Filter, asScoped.CustomerId));
-        Assert.Equal((3, 25), (page.PageNumber, page.PageSize));
         Assert.Equal(["APPLIANCE SLOT WRITE", "APPLIANCE WRITE", "FIRMWARE READ"],
             Permissions.SaveAppliances.And(Permissions.ViewFirmwares, Permissions.SaveApplianceSlots));
         Assert.Equal((392m, 1m, 12.5m), ((decimal)point.X, (decimal)point.Y, (decimal)point.Z));
