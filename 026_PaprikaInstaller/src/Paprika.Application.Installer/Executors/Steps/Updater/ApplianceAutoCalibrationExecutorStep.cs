@@ -49,7 +49,9 @@ public class ApplianceAutoCalibrationExecutorStep : IApplianceUpdaterExecutorSte
 
         var pixelScale = await GetPixelScale();
         var groupPositions = (await ApplicationMetadata.Sentinel.SlotGroupPositions.Get()).ToList();
-        var slotPositions = (await ApplicationMetadata.Sentinel.SlotPositions.Get()).ToList();
+        var slotPositions = (await ApplicationMetadata.Sentinel.SlotPositions.Exists()
+            ? await ApplicationMetadata.Sentinel.SlotPositions.Get()
+            : []).ToList();
 
         var calibrated = 0;
         var warnings = new List<string>();
