@@ -18,7 +18,6 @@ public class CopyTargetStreaming
                                                  FilePath? targetFilePath = null)
     {
         var path = targetFilePath ?? sourceFilePath;
-        await using var writableReference = targetStorage.GetWritableStreamReference(path);
         await using var readableReference = sourceStorage.GetReadableStreamReference(sourceFilePath);
 
         if (readableReference is null)
@@ -26,6 +25,7 @@ public class CopyTargetStreaming
             throw new FileNotFoundException("Couldn't find source file to complete copy operation");
         }
 
+        await using var writableReference = targetStorage.GetWritableStreamReference(path);
         await readableReference.Stream.CopyToAsync(writableReference.Stream);
 
         return new StoredObjectReference(writableReference.Path);

@@ -20,5 +20,5 @@ public class StorageReadResponseMessage : ILogMessage
 
     public string MessageTemplate => "Read file {FilePath} with {StoredObject} byte(s) using {Storage}";
 
-    public object?[]? Parameters => [filePath, storage.Name, storedObject?.Data.Length ?? -1];
+    public object?[]? Parameters => [filePath, storedObject?.Data.Length ?? -1, storage.Name];
 }

@@ -26,8 +26,8 @@ public class BelravikAbs5Layout : ILayout
 
         if (parameter.Index > 1)
         {
-            y = RadiusDistance * (decimal)Math.Sin((parameter.Index - 2) * (BaseAngle + Math.PI));
-            x = RadiusDistance * (decimal)Math.Cos((parameter.Index - 2) * (BaseAngle + Math.PI));
+            y = RadiusDistance * (decimal)Math.Sin((parameter.Index - 2) * BaseAngle);
+            x = RadiusDistance * (decimal)Math.Cos((parameter.Index - 2) * BaseAngle);
         }
 
         return new SlotRelativePosition

@@ -16,8 +16,8 @@ public class BelravikPolar5Layout : ILayout
 
     public SlotRelativePosition? GetSlotRelativePosition(ApplianceSlot parameter)
     {
-        decimal x = RadiusDistance * (decimal)Math.Cos((parameter.Index - 1) * (BaseAngle + Math.PI));
-        decimal y = RadiusDistance * (decimal)Math.Sin((parameter.Index - 1) * (BaseAngle + Math.PI));
+        decimal x = RadiusDistance * (decimal)Math.Cos((parameter.Index - 1) * BaseAngle);
+        decimal y = RadiusDistance * (decimal)Math.Sin((parameter.Index - 1) * BaseAngle);
 
         if (parameter.Index > NumberOfSlots || parameter.Index < 0)
         {

@@ -36,7 +36,8 @@ internal static class Internal
             return;
         }
 
-        Directory.Delete(ConstantsDirectoryPath, true);
+        foreach (var file in Directory.GetFiles(ConstantsDirectoryPath)) File.Delete(file);
+        foreach (var directory in Directory.GetDirectories(ConstantsDirectoryPath)) Directory.Delete(directory, true);
     }
 
     public static void Backup(Guid backupId)

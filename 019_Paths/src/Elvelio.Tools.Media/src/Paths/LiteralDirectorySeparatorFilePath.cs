@@ -16,4 +16,6 @@ public class LiteralDirectorySeparatorFilePath
     
     public static implicit operator string(LiteralDirectorySeparatorFilePath path) =>
         string.Join(path.DirectorySeparator, path.BasePath);
+
+    public override string ToString() => this;
 }
