@@ -1,5 +1,4 @@
 using Microsoft.Extensions.DependencyInjection;
-using Paprika.Application.Installer.Configuration;
 using Paprika.Application.Installer.Executors;
 using Paprika.Application.Metadata;
 using Spectre.Console;
@@ -63,12 +62,6 @@ internal static class InstallerHarness
 
     public static T Resolve<T>() where T : notnull
     {
-        ServiceCollection services = new();
-        services.ConfigureAdapters();
-        services.ConfigureExecutors();
-        services.ConfigureInstallers();
-        services.ConfigureFactories();
-        services.ConfigureObservability();
-        return services.BuildServiceProvider().CreateScope().ServiceProvider.GetRequiredService<T>();
+        return Program.ConfigureServices().BuildServiceProvider().CreateScope().ServiceProvider.GetRequiredService<T>();
     }
 }

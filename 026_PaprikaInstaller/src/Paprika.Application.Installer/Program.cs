@@ -30,7 +30,7 @@ internal class Program
         }
     }
 
-    private static ServiceCollection ConfigureServices()
+    internal static ServiceCollection ConfigureServices()
     {
         ServiceCollection services = new();
 
