@@ -73,6 +73,7 @@ public class AppliancesAdapterTests : IClassFixture<PlatformStandIn>
 
         var integration = scope.ServiceProvider.GetRequiredService<AppliancesIntegrationApiAdapter>();
         Assert.NotNull(await integration.GetApplianceIntegrationParameters(appliance.Id.ToString(), keys.PrivateKey));
+        Assert.NotNull(await integration.GetApplianceIntegrationParameters(appliance.Id.ToString(), keys.PrivateKey));
     }
 
     [Fact]

@@ -32,6 +32,7 @@ internal sealed partial class ProgramTerminal : IDisposable
 
     private readonly Process process;
     private readonly StringBuilder output = new();
+    private readonly Task copy;
 
     public ProgramTerminal(string configHome, IDictionary<string, string?> environment)
     {
@@ -50,7 +51,7 @@ internal sealed partial class ProgramTerminal : IDisposable
         }
 
         process = Process.Start(start)!;
-        _ = Task.Run(async () =>
+        copy = Task.Run(async () =>
         {
             var buffer = new char[4096];
             int read;
@@ -90,6 +91,7 @@ internal sealed partial class ProgramTerminal : IDisposable
     {
         Assert.True(process.WaitForExit(seconds * 1000), Output);
         process.WaitForExit();
+        Assert.True(copy.Wait(seconds * 1000), Output);
         return process.ExitCode;
     }
 

@@ -36,8 +36,15 @@ internal static class Internal
             return;
         }
 
-        foreach (var file in Directory.GetFiles(ConstantsDirectoryPath)) File.Delete(file);
-        foreach (var directory in Directory.GetDirectories(ConstantsDirectoryPath)) Directory.Delete(directory, true);
+        foreach (var file in Directory.GetFiles(ConstantsDirectoryPath))
+        {
+            File.Delete(file);
+        }
+
+        foreach (var directory in Directory.GetDirectories(ConstantsDirectoryPath))
+        {
+            Directory.Delete(directory, true);
+        }
     }
 
     public static void Backup(Guid backupId)

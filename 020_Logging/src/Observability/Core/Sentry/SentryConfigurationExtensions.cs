@@ -21,7 +21,6 @@ public static class SentryConfigurationExtensions
         {
             options.Dsn = dsn;
             options.Debug = debug;
-            options.Release = builder.Name;
             options.TracesSampleRate = 1.0;
         });
 

@@ -9,7 +9,7 @@ internal class ApplianceIdentificationTokenFactory
 {
     public static string Build(string applianceId, byte[] privateKeyContent)
     {
-        using var privateKey = RSA.Create();
+        var privateKey = RSA.Create();
         
         privateKey.ImportRSAPrivateKey(privateKeyContent, out var count);
 
