@@ -1,3 +1,6 @@
+using Paprika.Application.Installer.Components;
+using Spectre.Console.Testing;
+
 namespace Paprika.Application.Installer.Tests;
 
 public class ProgramStartTests
@@ -13,5 +16,16 @@ public class ProgramStartTests
         Assert.Contains("Paprika.Application.Installer", terminal.Output);
         Assert.Contains("1. Appliance Installation - Checking Existing Appliance", terminal.Output);
         Assert.Contains("No previously configured appliance found", terminal.Output);
+    }
+
+    [Fact]
+    public void Feedback_ShowsAMessageWithSquareBracketsAsWritten()
+    {
+        var console = new TestConsole();
+        console.Profile.Width = 200;
+
+        console.Write(new FeedbackErrorComponent("An error occurred during the update process: Path '[0].index' is invalid.").GetContent());
+
+        Assert.Contains("An error occurred during the update process: Path '[0].index' is invalid.", console.Output);
     }
 }

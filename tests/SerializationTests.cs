@@ -134,6 +134,18 @@ public class SerializationTests
 
         Assert.IsType(data.GetType(), copy);
         Assert.Equal(JsonConvert.SerializeObject(data), JsonConvert.SerializeObject(copy));
+        var declared = data.GetSerialization().GetType().GetInterfaces().SingleOrDefault(type => type.IsGenericType && type.GetGenericTypeDefinition() == typeof(ISerialization<>));
+        Assert.True(declared is null || declared.GenericTypeArguments[0] == data.GetType(), $"{declared} for {data.GetType()}");
+    }
+
+    [Fact]
+    public void Deserialize_refuses_a_type_named_from_outside_the_program()
+    {
+        var json = System.Text.Encoding.UTF8.GetString(Samples.Status.SerializeToByteArray())
+            .Replace("System.Collections.Generic.List`1", "System.Collections.ObjectModel.Collection`1");
+
+        var refused = Assert.Throws<JsonSerializationException>(() => System.Text.Encoding.UTF8.GetBytes(json).Deserialize<LineV1ApplianceStatus>());
+        Assert.Contains("System.Collections.ObjectModel.Collection`1", refused.Message);
     }
 
     [Fact]

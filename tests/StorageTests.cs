@@ -34,7 +34,9 @@ public sealed class StorageTests : IDisposable
         Assert.Equal(absolute, reference.Path);
         Assert.True(await storage.ExistsAsync(Slot));
         Assert.Equal(Bytes("{}"), (byte[])(await storage.ReadAsync(Slot))!.Data);
-        Assert.Equal([OperatingSystemBasedFilePath.ToFilePath(absolute)], await storage.ListAsync("slots"));
+        var listed = Assert.Single(await storage.ListAsync("slots"));
+        Assert.Equal(Slot, listed);
+        Assert.Equal(Bytes("{}"), (byte[])(await storage.ReadAsync(listed))!.Data);
 
         await using (var writable = storage.GetWritableStreamReference(new FilePath("slots", "other.json")))
         {

@@ -61,9 +61,10 @@ public class ToolsTests
     }
 
     [Fact]
-    public void PolymorphicConverter_OptionalDiscriminatorMissing_GivesNoInstance()
+    public void PolymorphicConverter_OptionalDiscriminatorMissingOrNullValue_GivesNoInstance()
     {
         Assert.Null(ReadParameters("""{"temperature":37.0}""", builder => builder.Optional()));
+        Assert.Null(ReadParameters("null"));
     }
 
     [Fact]
@@ -101,10 +102,11 @@ public class ToolsTests
         var id = Guid.NewGuid();
         try
         {
-            File.WriteAllLines(file, [$"{prefix}_NAME=line", $"{prefix}_COUNT=12", $"{prefix}_RATE=0.25", $"{prefix}_ID={id}", $"{prefix}_WORD=twelve"]);
+            File.WriteAllLines(file, [$"{prefix}_NAME=line", $"{prefix}_COUNT=12", $"{prefix}_RATE=0.25", $"{prefix}_ID={id}", $"{prefix}_WORD=twelve", $"{prefix}_URL=http://platform/?a=b"]);
             EnvironmentFile.LoadFromFilePath(file);
 
             Assert.Equal("line", EnvironmentVariable.GetRequiredString(prefix + "_NAME"));
+            Assert.Equal("http://platform/?a=b", EnvironmentVariable.GetRequiredString(prefix + "_URL"));
             Assert.Equal(12, EnvironmentVariable.GetRequiredInteger(prefix + "_COUNT"));
             Assert.Equal(0.25m, EnvironmentVariable.GetRequiredNumber(prefix + "_RATE"));
             Assert.Equal(id, EnvironmentVariable.GetRequiredGuid(prefix + "_ID"));
@@ -117,7 +119,7 @@ public class ToolsTests
         finally
         {
             File.Delete(file);
-            foreach (var name in new[] { "NAME", "COUNT", "RATE", "ID", "WORD" })
+            foreach (var name in new[] { "NAME", "COUNT", "RATE", "ID", "WORD", "URL" })
             {
                 Environment.SetEnvironmentVariable(prefix + "_" + name, null);
             }

@@ -52,7 +52,28 @@ public static class SerializationExtensions
         new()
         {
             TypeNameHandling = TypeNameHandling.All,
+            SerializationBinder = new ProgramTypesSerializationBinder(),
             ContractResolver = new CamelCasePropertyNamesContractResolver(),
             Converters = { new StringEnumConverter() }
         };
+
+    /// <summary>
+    ///     Binds only the program's own types, value types, strings, arrays and generic collections of them,
+    ///     so that a payload can't name any other type to be instantiated.
+    /// </summary>
+    private sealed class ProgramTypesSerializationBinder : DefaultSerializationBinder
+    {
+        public override Type BindToType(string assemblyName, string typeName)
+        {
+            var type = base.BindToType(assemblyName, typeName);
+            return IsAllowed(type) ? type : throw new JsonSerializationException($"Type '{typeName}' isn't allowed in serialized data");
+        }
+
+        private static bool IsAllowed(Type type) =>
+            type.IsArray
+                ? IsAllowed(type.GetElementType())
+                : (type.IsValueType || type == typeof(string) || type.Assembly == typeof(ISerialization).Assembly
+                   || type.Namespace == "System.Collections.Generic")
+                  && type.GetGenericArguments().All(IsAllowed);
+    }
 }

@@ -30,6 +30,9 @@ public class PolymorphicConverter<TRequest, TDiscriminator> : JsonConverter<TReq
 
     public override TRequest? ReadJson(JsonReader reader, Type objectType, TRequest? existingValue, bool hasExistingValue, JsonSerializer serializer)
     {
+        if (reader.TokenType == JsonToken.Null)
+            return null;
+
         var jObject = JObject.Load(reader);
         var discriminatorToken = GetDiscriminatorToken(jObject);
         if (discriminatorToken == null)

@@ -40,7 +40,8 @@ public class LocalStorage(string? baseDirectory = null) : ILocalStorage
 
         var entries = !Directory.Exists(fullPath)
             ? (IEnumerable<FilePath>)new List<FilePath>()
-            : Directory.EnumerateFiles(fullPath).Select(OperatingSystemBasedFilePath.ToFilePath);
+            : Directory.EnumerateFiles(fullPath)
+                .Select(file => OperatingSystemBasedFilePath.ToFilePath(Path.GetRelativePath(Path.Join(Root, "."), file)));
 
         return Task.FromResult(entries);
     }

@@ -19,7 +19,7 @@ public class ApplianceSlotReservationRejectedEvent() : IEvent, ISerializableData
         };
 }
 
-public class ApplianceSlotReservationRejectedEventSerialization : ISerialization<ApplianceSlotReservationConfirmedEvent> {
+public class ApplianceSlotReservationRejectedEventSerialization : ISerialization<ApplianceSlotReservationRejectedEvent> {
     public required byte[] Reservation { get; init; }
 
     public ISerializableData Deserialize()

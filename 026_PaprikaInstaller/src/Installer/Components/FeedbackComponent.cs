@@ -16,7 +16,7 @@ public abstract class FeedbackComponent : IRenderableComponent, ILoggingComponen
         var leftPadding = new Padding(3, 0);
         var style = new Style(Color);
         return new Padder(
-            new Markup($"{Emoji} {Message}", style),
+            new Markup($"{Emoji} {Markup.Escape(Message)}", style),
             leftPadding
         );
     }

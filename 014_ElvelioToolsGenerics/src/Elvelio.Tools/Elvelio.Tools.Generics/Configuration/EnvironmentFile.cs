@@ -12,7 +12,7 @@ public static class EnvironmentFile
 
         foreach (string line in lines)
         {
-            string[] parts = line.Split(EqualsSign, StringSplitOptions.RemoveEmptyEntries);
+            string[] parts = line.Split(EqualsSign, 2, StringSplitOptions.RemoveEmptyEntries);
 
             if (parts.Length == 2)
                 Environment.SetEnvironmentVariable(parts[0], parts[1]);

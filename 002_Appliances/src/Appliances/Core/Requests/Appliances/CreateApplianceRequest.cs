@@ -78,6 +78,7 @@ public class CreateApplianceScopedRequest : CreateApplianceRequest, IScopedReque
       FirmwareId = baseRequest.FirmwareId;
       PublicKey = baseRequest.PublicKey;
       Model = baseRequest.Model;
+      Layout = baseRequest.Layout;
       CustomerId = customerId;
    }
 

@@ -50,6 +50,7 @@ public class UpdateApplianceScopedRequest : UpdateApplianceRequest, IScopedReque
       FirmwareId = baseRequest.FirmwareId;
       PublicKey = baseRequest.PublicKey;
       Model = baseRequest.Model;
+      Layout = baseRequest.Layout;
       CustomerId = customerId;
    }
 

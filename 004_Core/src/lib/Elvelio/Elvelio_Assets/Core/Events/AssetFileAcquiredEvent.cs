@@ -20,7 +20,7 @@ public class AssetFileAcquiredEvent: IEvent
     };
 }
 
-public class AssetFileAcquiredEventSerialization: ISerialization<AssetFileCreatedEvent>
+public class AssetFileAcquiredEventSerialization: ISerialization<AssetFileAcquiredEvent>
 {
     public required byte[] Asset { get; init; }
     public ISerializableData Deserialize() => new AssetFileAcquiredEvent(Asset.Deserialize<AssetFile>());
