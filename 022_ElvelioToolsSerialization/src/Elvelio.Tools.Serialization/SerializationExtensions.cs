@@ -12,6 +12,7 @@ namespace Elvelio.Tools.Serialization;
 public static class SerializationExtensions
 {
     private static readonly Encoding Encoding = Encoding.UTF8;
+    private static readonly ProgramTypesSerializationBinder SerializationBinder = new();
 
     public static string SerializeToJson<TSerializableType>(this TSerializableType serializable)
         where TSerializableType : ISerializableData
@@ -52,7 +53,7 @@ public static class SerializationExtensions
         new()
         {
             TypeNameHandling = TypeNameHandling.All,
-            SerializationBinder = new ProgramTypesSerializationBinder(),
+            SerializationBinder = SerializationBinder,
             ContractResolver = new CamelCasePropertyNamesContractResolver(),
             Converters = { new StringEnumConverter() }
         };
