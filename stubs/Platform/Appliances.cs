@@ -1,4 +1,4 @@
-// Stand-in for the maker's Appliances API (001_Adapter's AppliancesApiAdapter and AppliancesIntegrationApiAdapter):
+// Stand-in for the maker's Appliances API (AppliancesApiAdapter and AppliancesIntegrationApiAdapter in src/Elvelio.Appliances.API):
 // appliances, slot groups, slots and parameters kept in memory for the server's life, visible to the signed-in
 // user's customer; firmware records seeded at start with their packages (zips of Data/Firmware) in Assets;
 // applianceIntegration answers an appliance that proves itself with a JWT signed by its private key.
