@@ -1,4 +1,4 @@
-// Stand-in for the maker's Assets API (003_ApiAdapter's AssetsApiAdapter): assets kept in memory for the
+// Stand-in for the maker's Assets API (the AssetsApiAdapter in src/Elvelio.Assets.API): assets kept in memory for the
 // server's life; GET assets/{id}, GET assets/{id}/download, POST assets (multipart Path, Name, File),
 // DELETE assets/{id}. The server's firmware packages are seeded here at start.
 using System.Collections.Concurrent;
