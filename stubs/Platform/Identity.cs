@@ -1,4 +1,4 @@
-// Stand-in for the platform's identity service (the sign-in service that 005_ElvovelAuthenticationAdapter calls):
+// Stand-in for the platform's identity service (the sign-in service that src/Elvelio.Authentication.Adapter calls):
 // POST authentication checks email and password against the users file, keeps a random access token with the
 // user, sets it as the AccessToken cookie and answers the user; GET security answers its public parameters.
 using System.Collections.Concurrent;
