@@ -1,4 +1,4 @@
-// Stand-in for the appliance's vision (camera and motion) service that 028_PaprikaVisionAdapter calls: health,
+// Stand-in for the appliance's vision (camera and motion) service that src/Paprika.Vision.Adapter calls: health,
 // device acquire and release, robot home (PATCH) and move (POST, absolute or relative), capture and scan frames,
 // fiducial search over the fiducial positions of a file, and the configured pixel scale.
 namespace Platform;
