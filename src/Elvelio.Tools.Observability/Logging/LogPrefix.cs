@@ -1,5 +1,3 @@
-using Serilog;
-
 namespace Elvelio.Tools.Observability.Logging;
 
 public readonly struct LogPrefix

@@ -1,5 +1,4 @@
 using Elvelio.Tools.Generics.Patterns.Building;
-using Sentry;
 using Sentry.Serilog;
 using Serilog;
 using Serilog.Events;
