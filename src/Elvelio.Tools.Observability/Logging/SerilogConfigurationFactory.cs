@@ -15,7 +15,7 @@ public class SerilogConfigurationFactory : IFactory<LoggerConfiguration, LogPref
     {
         var outputTemplate = prefix.Apply(MessageTemplate);
         
-        var loggerConfiguration = new LoggerConfiguration()
+        return new LoggerConfiguration()
             .WriteTo.Console(
                 restrictedToMinimumLevel: LogEventLevel.Verbose,
                 outputTemplate: outputTemplate)
@@ -23,8 +23,6 @@ public class SerilogConfigurationFactory : IFactory<LoggerConfiguration, LogPref
             {
                 ConfigureSentryIntegration(options, outputTemplate);
             });
-
-        return loggerConfiguration;
     }
 
     private static void ConfigureSentryIntegration(SentrySerilogOptions options, string messageTemplate)
