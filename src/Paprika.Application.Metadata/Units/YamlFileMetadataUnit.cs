@@ -18,21 +18,21 @@ public class YamlFileMetadataUnit<TData> : IObservableMetadataUnit<TData>
     
     public YamlFileMetadataUnit(string fileName, DiscriminatedPolymorphism<TData>? discrimination = null)
     {
-        var seri = new SerializerBuilder()
+        var serializerBuilder = new SerializerBuilder()
             .WithNamingConvention(NamingConvention);
 
-        var desi = new DeserializerBuilder()
+        var deserializerBuilder = new DeserializerBuilder()
             .IgnoreUnmatchedProperties()
             .WithNamingConvention(NamingConvention);
 
         if (discrimination is not null)
         {
-            desi = desi.WithTypeDiscriminatingNodeDeserializer(
+            deserializerBuilder = deserializerBuilder.WithTypeDiscriminatingNodeDeserializer(
                 options => options.AddKeyValueTypeDiscriminator<TData>("type", discrimination.Get()));    
         }
         
-        serializer = seri.Build();
-        deserializer = desi.Build();
+        serializer = serializerBuilder.Build();
+        deserializer = deserializerBuilder.Build();
         
         baseUnit = new TextFileMetadataUnit(fileName, "yaml");
         baseUnit.Updated += _ => Get().ContinueWith(task => Updated?.Invoke(task.Result));
