@@ -1,5 +1,3 @@
-using System.Diagnostics.CodeAnalysis;
-
 namespace Paprika.Application.Metadata.Models;
 
 public class SpatialRangeMetadata
