@@ -11,7 +11,7 @@ internal class ApplianceIdentificationTokenFactory
     {
         var privateKey = RSA.Create();
         
-        privateKey.ImportRSAPrivateKey(privateKeyContent, out var count);
+        privateKey.ImportRSAPrivateKey(privateKeyContent, out _);
 
         var tokenHandler = new JwtSecurityTokenHandler();
 
