@@ -8,7 +8,6 @@ using Elvelio.Appliances.Core.Requests.Appliances;
 using Elvelio.Appliances.Core.Requests.Parameters;
 using Elvelio.Appliances.Core.Requests.Slots;
 using Elvelio.Appliances.Core.Requests.SlotGroups;
-using Elvelio.Appliances.Core.Responses;
 using Elvelio.Tools.Serialization.JsonConverters.Polymorphism;
 using Newtonsoft.Json;
 using Microsoft.AspNetCore.WebUtilities;
