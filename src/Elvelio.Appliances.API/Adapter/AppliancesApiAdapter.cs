@@ -1,16 +1,6 @@
-using System.Net.Http.Headers;
 using Elvelio.Appliances.API.Adapter.Controllers;
 using Elvelio.Appliances.Core;
 using Elvelio.Tools.Application.Adapter.Http;
-using Elvelio.Appliances.Core.Filters;
-using Elvelio.Appliances.Core.Parameters.Belravik;
-using Elvelio.Appliances.Core.Requests.Appliances;
-using Elvelio.Appliances.Core.Requests.Parameters;
-using Elvelio.Appliances.Core.Requests.Slots;
-using Elvelio.Appliances.Core.Requests.SlotGroups;
-using Elvelio.Tools.Serialization.JsonConverters.Polymorphism;
-using Newtonsoft.Json;
-using Microsoft.AspNetCore.WebUtilities;
 
 namespace Elvelio.Appliances.API.Adapter;
 

@@ -1,6 +1,5 @@
 using Elvelio.Appliances.Core;
 using Elvelio.Appliances.Core.Filters;
-using Elvelio.Appliances.Core.Requests.Appliances;
 using Elvelio.Tools.Application.Adapter.Http;
 using Microsoft.AspNetCore.WebUtilities;
 
