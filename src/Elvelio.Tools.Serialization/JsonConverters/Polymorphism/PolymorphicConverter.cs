@@ -64,7 +64,7 @@ public class PolymorphicConverter<TRequest, TDiscriminator> : JsonConverter<TReq
     {
         var result = (TRequest?) Activator.CreateInstance(instanceType);
         if (result == null)
-            throw new JsonSerializationException($"Failed to create instance of type '" + instanceType.FullName + "'");
+            throw new JsonSerializationException("Failed to create instance of type '" + instanceType.FullName + "'");
 
         using var reader = jObject.CreateReader();
         serializer.Populate(reader, result);
