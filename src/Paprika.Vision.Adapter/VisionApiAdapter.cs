@@ -23,13 +23,13 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
         var baseUri =
             this.uriProvider.Get("device/acquire");
 
-        var httpRequestMessageGenerator =
+        var requestMessageProvider =
             new HttpRequestMessageProvider(() =>
             {
                 return new HttpRequestMessage(HttpMethod.Post, baseUri);
             });
 
-        return this.SendRequest(httpRequestMessageGenerator);
+        return this.SendRequest(requestMessageProvider);
     }
 
     public Task ReleaseDevices()
@@ -37,13 +37,13 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
         var baseUri =
             this.uriProvider.Get("device/release");
 
-        var httpRequestMessageGenerator =
+        var requestMessageProvider =
             new HttpRequestMessageProvider(() =>
             {
                 return new HttpRequestMessage(HttpMethod.Post, baseUri);
             });
 
-        return this.SendRequest(httpRequestMessageGenerator);
+        return this.SendRequest(requestMessageProvider);
     }
 
     public Task Calibrate()
@@ -51,13 +51,13 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
         var baseUri =
             uriProvider.Get("robot");
 
-        var httpRequestMessageGenerator =
+        var requestMessageProvider =
             new HttpRequestMessageProvider(() =>
             {
                 return new HttpRequestMessage(HttpMethod.Patch, baseUri);
             });
 
-        return SendRequest(httpRequestMessageGenerator);
+        return SendRequest(requestMessageProvider);
     }
 
     public Task MoveTo(MovementRequest movementRequest)
@@ -65,7 +65,7 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
         var baseUri =
             uriProvider.Get("robot");
 
-        var httpRequestMessageGenerator =
+        var requestMessageProvider =
             new HttpRequestMessageProvider(() =>
             {
                 return new HttpRequestMessage
@@ -76,7 +76,7 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
                 };
             });
 
-        return SendRequest(httpRequestMessageGenerator);
+        return SendRequest(requestMessageProvider);
     }
 
     public Task HealthCheck()
@@ -84,7 +84,7 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
         var baseUri =
             uriProvider.Get("health");
 
-        var httpRequestMessageGenerator =
+        var requestMessageProvider =
             new HttpRequestMessageProvider(() =>
             {
                 return new HttpRequestMessage
@@ -94,7 +94,7 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
                 };
             });
 
-        return SendRequest(httpRequestMessageGenerator);
+        return SendRequest(requestMessageProvider);
     }
 
     public Task<Frame> CaptureFrame()
@@ -102,7 +102,7 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
         var baseUri =
             uriProvider.Get("capture");
 
-        var httpRequestMessageGenerator =
+        var requestMessageProvider =
             new HttpRequestMessageProvider(() =>
             {
                 return new HttpRequestMessage
@@ -112,7 +112,7 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
                 };
             });
 
-        return SendRequestAndParseJsonContent<Frame>(httpRequestMessageGenerator);
+        return SendRequestAndParseJsonContent<Frame>(requestMessageProvider);
     }
 
     public Task<IEnumerable<Frame>> Scan(ScanRequest scanRequest)
@@ -120,7 +120,7 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
         var baseUri =
             uriProvider.Get("scan");
 
-        var httpRequestMessageGenerator =
+        var requestMessageProvider =
             new HttpRequestMessageProvider(() =>
             {
                 return new HttpRequestMessage
@@ -131,7 +131,7 @@ public class VisionApiAdapter : HttpAdapter, IVisionApiAdapter
                 };
             });
 
-        return SendRequestAndParseJsonContent<IEnumerable<Frame>>(httpRequestMessageGenerator);
+        return SendRequestAndParseJsonContent<IEnumerable<Frame>>(requestMessageProvider);
     }
 
     public Task<FiducialSearchResult> Fiducial(FiducialSearchRequest fiducialSearchRequest)
