@@ -1,4 +1,3 @@
-using Elvelio.Tools.Application.Adapter;
 using Elvelio.Tools.Application.Adapter.Http;
 using Paprika.Vision.Core;
 using Paprika.Vision.Core.Requests;
