@@ -1,4 +1,3 @@
-using System.Diagnostics.CodeAnalysis;
 using Elvelio.Tools.Generics.Domain;
 using Elvelio.Tools.Serialization;
 

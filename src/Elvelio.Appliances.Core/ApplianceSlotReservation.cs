@@ -1,4 +1,3 @@
-using System.Diagnostics.CodeAnalysis;
 using Elvelio.Tools.Serialization;
 
 namespace Elvelio.Appliances.Core;

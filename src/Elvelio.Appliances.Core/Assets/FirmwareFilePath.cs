@@ -1,4 +1,3 @@
-using Elvelio.Appliances.Core;
 using Elvelio.Tools.Media.Paths;
 
 namespace Elvelio.Appliances.Core.Assets

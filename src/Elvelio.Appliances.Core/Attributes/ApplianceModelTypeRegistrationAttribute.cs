@@ -1,4 +1,3 @@
-using System;
 using EnumsNET;
 
 namespace Elvelio.Appliances.Core.Attributes

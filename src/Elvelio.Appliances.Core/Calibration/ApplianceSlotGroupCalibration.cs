@@ -1,6 +1,3 @@
-using System;
-using System.Collections.Generic;
-using System.Linq;
 using Elvelio.Tools.Generics.Domain;
 using Elvelio.Tools.Serialization;
 

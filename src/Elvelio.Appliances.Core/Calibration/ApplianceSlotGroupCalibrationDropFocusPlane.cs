@@ -1,4 +1,3 @@
-using System;
 using Elvelio.Tools.Generics.Domain;
 using Elvelio.Tools.Serialization;
 

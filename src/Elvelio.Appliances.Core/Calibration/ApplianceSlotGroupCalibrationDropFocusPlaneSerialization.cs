@@ -1,4 +1,3 @@
-using System;
 using Elvelio.Tools.Serialization;
 
 namespace Elvelio.Appliances.Core.Calibration

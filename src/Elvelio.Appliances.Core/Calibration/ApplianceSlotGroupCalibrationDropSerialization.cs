@@ -1,5 +1,3 @@
-using System;
-using System.Linq;
 using Elvelio.Tools.Serialization;
 
 namespace Elvelio.Appliances.Core.Calibration

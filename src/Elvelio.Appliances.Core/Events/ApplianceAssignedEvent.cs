@@ -1,9 +1,6 @@
-using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Elvelio.Tools.Communication;
-using Elvelio.Tools.Communication.Live;
 using Elvelio.Tools.Serialization;
-using Elvelio.Channels.SignalR.Scopes;
 
 namespace Elvelio.Appliances.Core.Events
 {

@@ -1,12 +1,9 @@
-using Elvelio.Appliances.Core;
 using Elvelio.Channels.Notifications.Core;
 using Elvelio.Channels.Notifications.Core.Events;
 using Elvelio.Tools.Communication;
 using Elvelio.Tools.Communication.Live;
 using Elvelio.Tools.Serialization;
 using Elvelio.Channels.SignalR.Scopes;
-using System;
-using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Elvelio.Appliances.Core.Events

@@ -1,8 +1,6 @@
-using Elvelio.Tools.Communication;
 using Elvelio.Tools.Communication.Live;
 using Elvelio.Tools.Serialization;
 using Elvelio.Channels.SignalR.Scopes;
-using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Elvelio.Appliances.Core.Events

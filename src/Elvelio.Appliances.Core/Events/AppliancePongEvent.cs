@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using Elvelio.Channels.SignalR.Scopes;
-using Elvelio.Tools.Communication;
 using Elvelio.Tools.Communication.Live;
 using Elvelio.Tools.Serialization;
 

@@ -1,8 +1,5 @@
 using Elvelio.Tools.Communication;
 using Elvelio.Tools.Serialization;
-using System;
-using System.Collections.Generic;
-using System.Linq;
 
 namespace Elvelio.Appliances.Core.Events;
 

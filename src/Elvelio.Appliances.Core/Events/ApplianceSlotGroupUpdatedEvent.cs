@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using Elvelio.Channels.SignalR.Scopes;
 using Elvelio.Tools.Communication;

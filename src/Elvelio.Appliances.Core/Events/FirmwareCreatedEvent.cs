@@ -1,8 +1,6 @@
 using Elvelio.Channels.SignalR.Scopes;
-using Elvelio.Tools.Communication;
 using Elvelio.Tools.Communication.Live;
 using Elvelio.Tools.Serialization;
-using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Elvelio.Appliances.Core.Events;

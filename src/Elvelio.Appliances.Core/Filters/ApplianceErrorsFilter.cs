@@ -1,4 +1,3 @@
-using Elvelio.Appliances.Core;
 using Elvelio.Tools.Generics.Data.Filters;
 using JetBrains.Annotations;
 using System.Diagnostics.CodeAnalysis;

@@ -1,7 +1,6 @@
 using Elvelio.Appliances.Core.Calibration;
 using Elvelio.Tools.Generics.Data.Filters;
 using JetBrains.Annotations;
-using System;
 
 namespace Elvelio.Appliances.Core.Filters
 {

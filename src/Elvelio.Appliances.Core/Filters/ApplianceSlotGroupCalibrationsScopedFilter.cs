@@ -1,8 +1,6 @@
 using Elvelio.Appliances.Core.Calibration;
 using Elvelio.Tools.Generics.Data.Filters;
 using JetBrains.Annotations;
-using System;
-using System.Diagnostics.CodeAnalysis;
 
 namespace Elvelio.Appliances.Core.Filters
 {

@@ -1,7 +1,5 @@
 using Elvelio.Tools.Generics.Data.Filters;
 using JetBrains.Annotations;
-using System;
-using System.Collections.Generic;
 
 namespace Elvelio.Appliances.Core.Filters
 {

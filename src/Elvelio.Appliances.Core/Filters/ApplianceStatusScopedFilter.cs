@@ -1,6 +1,5 @@
 using Elvelio.Tools.Generics.Data.Filters;
 using JetBrains.Annotations;
-using System;
 
 namespace Elvelio.Appliances.Core.Filters
 {

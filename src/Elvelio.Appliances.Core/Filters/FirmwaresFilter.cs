@@ -1,4 +1,3 @@
-using System;
 using JetBrains.Annotations;
 
 namespace Elvelio.Appliances.Core.Filters

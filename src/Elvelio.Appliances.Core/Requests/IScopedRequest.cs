@@ -1,5 +1,3 @@
-using System;
-
 namespace Elvelio.Appliances.Core.Requests
 {
     public interface IScopedRequest

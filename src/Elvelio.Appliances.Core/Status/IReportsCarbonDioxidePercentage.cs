@@ -1,5 +1,3 @@
-using Elvelio.Appliances.Core.Parameters;
-
 namespace Elvelio.Appliances.Core.Status
 {
     public interface IReportsCarbonDioxidePercentage

@@ -1,5 +1,3 @@
-using System.Collections.Generic;
-
 namespace Elvelio.Appliances.Core.Status
 {
     public interface IReportsTemperature

@@ -1,4 +1,3 @@
-using Elvelio.Appliances.Core.Parameters.Belravik;
 using Elvelio.Tools.Serialization;
 
 namespace Elvelio.Appliances.Core.Parameters.Belravik;

@@ -1,9 +1,6 @@
 namespace Elvelio.Appliances.Core.Requests.Appliances;
 
 using System.Diagnostics.CodeAnalysis;
-using Elvelio.Tools.Communication;
-using Elvelio.Tools.Communication.Backend;
-using Elvelio.Tools.Serialization;
 
 /// <summary>
 /// Request to create a new appliance.

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Elvelio.Tools.Serialization;
 
 namespace Elvelio.Appliances.Core.Requests.Appliances;
 

@@ -1,7 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using Elvelio.Tools.Communication;
-using Elvelio.Tools.Communication.Backend;
-using Elvelio.Tools.Serialization;
 
 namespace Elvelio.Appliances.Core.Requests.Appliances;
 

@@ -1,4 +1,3 @@
-using Elvelio.Tools.Serialization;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Elvelio.Appliances.Core.Requests.Calibrations;

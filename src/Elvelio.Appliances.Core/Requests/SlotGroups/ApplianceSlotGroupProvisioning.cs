@@ -1,4 +1,3 @@
-using System.Diagnostics.CodeAnalysis;
 using Elvelio.Appliances.Core.Calibration;
 
 namespace Elvelio.Appliances.Core.Requests.SlotGroups;

@@ -1,7 +1,3 @@
-using Elvelio.Tools.Communication;
-using Elvelio.Tools.Communication.Backend;
-using Elvelio.Tools.Serialization;
-
 namespace Elvelio.Appliances.Core.Requests.SlotGroups;
 
 /// <summary>
