@@ -5,8 +5,8 @@ namespace Elvelio.Appliances.Core.Filters
     [UsedImplicitly]
     public class FirmwaresFilter
     {
-        public Guid? Id { get; init; } = null!;
-        public ApplianceModelType? Model { get; init; } = null!;
+        public Guid? Id { get; init; }
+        public ApplianceModelType? Model { get; init; }
         public string Version { get; init; } = null!;
     }
 }
