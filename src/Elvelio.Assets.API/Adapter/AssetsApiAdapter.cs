@@ -19,10 +19,7 @@ public class AssetsApiAdapter(AuthenticatedHttpRequestDispatcher httpRequestDisp
             return new HttpRequestMessage(HttpMethod.Get, uriProvider.Get($"assets/{assetId}"));
         });
 
-        var response = await SendRequestAndParseJsonContent<AssetRecord>
-            (requestMessageProvider);
-
-        return response;
+        return await SendRequestAndParseJsonContent<AssetRecord>(requestMessageProvider);
     }
 
     public async Task<BinaryData> Download(Guid assetId)
@@ -52,10 +49,7 @@ public class AssetsApiAdapter(AuthenticatedHttpRequestDispatcher httpRequestDisp
             return message;
         });
 
-        var response = await SendRequestAndParseJsonContent<AssetRecord>
-            (requestMessageProvider);
-
-        return response;
+        return await SendRequestAndParseJsonContent<AssetRecord>(requestMessageProvider);
     }
 
     public async Task<AssetRecord> Delete(Guid assetId)
@@ -65,9 +59,6 @@ public class AssetsApiAdapter(AuthenticatedHttpRequestDispatcher httpRequestDisp
             return new HttpRequestMessage(HttpMethod.Delete, uriProvider.Get($"assets/{assetId}"));
         });
 
-        var response = await SendRequestAndParseJsonContent<AssetRecord>
-            (requestMessageProvider);
-
-        return response;
+        return await SendRequestAndParseJsonContent<AssetRecord>(requestMessageProvider);
     }
 }
