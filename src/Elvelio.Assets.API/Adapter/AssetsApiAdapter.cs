@@ -6,7 +6,6 @@ using System.IO;
 using System.Threading.Tasks;
 using Elvelio.Tools.Media;
 using System.Net.Http;
-using System.Net.Http.Headers;
 
 namespace Elvelio.Assets.API.Adapter;
 
