@@ -22,8 +22,7 @@ public class MoveTargetStreaming<TSourceStorage>
 
         var reference = await copyTask.To(targetStorage, targetFilePath);
 
-        TSourceStorage locked = sourceStorage;
-        await locked.DeleteAsync(sourceFilePath);
+        await sourceStorage.DeleteAsync(sourceFilePath);
 
         return reference;
     }
