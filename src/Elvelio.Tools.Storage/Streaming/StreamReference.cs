@@ -2,10 +2,10 @@ namespace Elvelio.Tools.Storage.Streaming;
 
 public class StreamReference : IStreamReference
 {
-    public StreamReference(string path, Stream writableStream)
+    public StreamReference(string path, Stream stream)
     {
         Path = path;
-        Stream = writableStream;
+        Stream = stream;
     }
 
     public string Path { get; }
