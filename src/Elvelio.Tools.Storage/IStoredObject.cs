@@ -1,4 +1,3 @@
-using Elvelio.Tools.Generics.Domain;
 using Elvelio.Tools.Media;
 
 namespace Elvelio.Tools.Storage;

@@ -1,5 +1,3 @@
-using Elvelio.Tools.Generics.Domain;
-
 namespace Elvelio.Tools.Storage;
 
 public interface IStoredObjectReference

@@ -1,6 +1,4 @@
-using Elvelio.Tools.Media;
 using Elvelio.Tools.Media.Paths;
-using Elvelio.Tools.Storage.Streaming;
 using Elvelio.Tools.Storage.Utilities;
 
 namespace Elvelio.Tools.Storage;
