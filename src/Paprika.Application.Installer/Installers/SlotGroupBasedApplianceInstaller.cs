@@ -98,10 +98,10 @@ public abstract class SlotGroupBasedApplianceInstaller : IApplianceInstaller
     private static string GetRandomLabel()
     {
         var wordGenerator = new WordGenerator();
-        var num1 = wordGenerator.GetWord(WordGenerator.PartOfSpeech.adj);
-        var num2 = wordGenerator.GetWord(WordGenerator.PartOfSpeech.noun);
-        var num3 = wordGenerator.GetWord(WordGenerator.PartOfSpeech.verb);
-        return $"{num3}-{num2}-{num1}";
+        var adjective = wordGenerator.GetWord(WordGenerator.PartOfSpeech.adj);
+        var noun = wordGenerator.GetWord(WordGenerator.PartOfSpeech.noun);
+        var verb = wordGenerator.GetWord(WordGenerator.PartOfSpeech.verb);
+        return $"{verb}-{noun}-{adjective}";
     }
 
 }

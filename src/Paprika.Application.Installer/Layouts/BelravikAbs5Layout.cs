@@ -15,19 +15,19 @@ public class BelravikAbs5Layout : ILayout
 
     public int NumberOfSlots => 5;
 
-    public SlotRelativePosition? GetSlotRelativePosition(ApplianceSlot parameter)
+    public SlotRelativePosition? GetSlotRelativePosition(ApplianceSlot slot)
     {
         decimal x = 0, y = 0;
 
-        if (parameter.Index > NumberOfSlots || parameter.Index < 0)
+        if (slot.Index > NumberOfSlots || slot.Index < 0)
         {
             return null;
         }
 
-        if (parameter.Index > 1)
+        if (slot.Index > 1)
         {
-            y = RadiusDistance * (decimal)Math.Sin((parameter.Index - 2) * BaseAngle);
-            x = RadiusDistance * (decimal)Math.Cos((parameter.Index - 2) * BaseAngle);
+            y = RadiusDistance * (decimal)Math.Sin((slot.Index - 2) * BaseAngle);
+            x = RadiusDistance * (decimal)Math.Cos((slot.Index - 2) * BaseAngle);
         }
 
         return new SlotRelativePosition

@@ -11,9 +11,9 @@ public class BelravikGpsLayout : ILayout
     private const decimal DistanceBetweenColumns = 3.89m;
     public int NumberOfSlots => 12;
 
-    public SlotRelativePosition? GetSlotRelativePosition(ApplianceSlot parameter)
+    public SlotRelativePosition? GetSlotRelativePosition(ApplianceSlot slot)
     {
-        decimal? y = parameter.Index switch
+        decimal? y = slot.Index switch
         {
             1 or 2 => 0,
             3 or 4 or 5 or 6 => 1,
@@ -22,7 +22,7 @@ public class BelravikGpsLayout : ILayout
             _ => null,
         };
 
-        decimal? x = parameter.Index switch
+        decimal? x = slot.Index switch
         {
             3 or 7 => 0,
             1 or 4 or 8 or 11 => 1,

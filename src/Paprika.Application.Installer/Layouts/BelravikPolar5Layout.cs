@@ -14,12 +14,12 @@ public class BelravikPolar5Layout : ILayout
 
     public int NumberOfSlots => 5;
 
-    public SlotRelativePosition? GetSlotRelativePosition(ApplianceSlot parameter)
+    public SlotRelativePosition? GetSlotRelativePosition(ApplianceSlot slot)
     {
-        decimal x = RadiusDistance * (decimal)Math.Cos((parameter.Index - 1) * BaseAngle);
-        decimal y = RadiusDistance * (decimal)Math.Sin((parameter.Index - 1) * BaseAngle);
+        decimal x = RadiusDistance * (decimal)Math.Cos((slot.Index - 1) * BaseAngle);
+        decimal y = RadiusDistance * (decimal)Math.Sin((slot.Index - 1) * BaseAngle);
 
-        if (parameter.Index > NumberOfSlots || parameter.Index < 0)
+        if (slot.Index > NumberOfSlots || slot.Index < 0)
         {
             return null;
         }

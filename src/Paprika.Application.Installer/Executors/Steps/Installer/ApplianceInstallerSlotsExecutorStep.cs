@@ -13,9 +13,9 @@ public class ApplianceInstallerSlotsExecutorStep : IApplianceInstallerExecutorSt
     public async Task<FeedbackComponent> Execute(IApplianceInstaller installer)
     {
         List<SlotGroupPositionMetadata> slotGroupPositions = [];
-        foreach (Elvelio.Appliances.Core.ApplianceSlotGroup slotGroupResponse in await ApplicationMetadata.Core.ApplianceSlotGroups.Get())
+        foreach (Elvelio.Appliances.Core.ApplianceSlotGroup slotGroup in await ApplicationMetadata.Core.ApplianceSlotGroups.Get())
         {
-            SlotGroupPositionMetadata slotGroupPosition = installer.GetSlotGroupPositionMetadata(slotGroupResponse);
+            SlotGroupPositionMetadata slotGroupPosition = installer.GetSlotGroupPositionMetadata(slotGroup);
             slotGroupPositions.Add(slotGroupPosition);
         }
         await ApplicationMetadata.Sentinel.SlotGroupPositions.Set(slotGroupPositions.OrderBy(group => group.Index));
