@@ -25,13 +25,13 @@ internal static class AdaptersConfiguration
             });
         });
         services.AddSingleton(authenticationRuntime);
-        services.ConfigureAuthentication("IDENTITY_API_URL").WithAdapterAuthenticationUsingSingleScope(new AuthenticationParametersFromRuntimeFactory(authenticationRuntime), out AuthenticatedHttpAdapterConfiguration authenticatedConfiguration);
+        services.ConfigureAuthentication(Constants.IdentityApiUrlEnvironmentVariable).WithAdapterAuthenticationUsingSingleScope(new AuthenticationParametersFromRuntimeFactory(authenticationRuntime), out AuthenticatedHttpAdapterConfiguration authenticatedConfiguration);
         authenticatedConfiguration
-            .AddHttpAdapterFromEnvironmentVariable<AssetsApiAdapter>("ASSETS_API_URL")
-            .AddHttpAdapterFromEnvironmentVariable<AppliancesApiAdapter>("APPLIANCES_API_URL");
+            .AddHttpAdapterFromEnvironmentVariable<AssetsApiAdapter>(Constants.AssetsApiUrlEnvironmentVariable)
+            .AddHttpAdapterFromEnvironmentVariable<AppliancesApiAdapter>(Constants.AppliancesApiUrlEnvironmentVariable);
 
         services.ConfigureHttpAdapters()
-            .AddHttpAdapterFromEnvironmentVariable<VisionApiAdapter>("VISION_API_URL");
+            .AddHttpAdapterFromEnvironmentVariable<VisionApiAdapter>(Constants.VisionApiUrlEnvironmentVariable);
 
         services.AddSingleton<IVisionApiAdapter>(provider => provider.GetRequiredService<VisionApiAdapter>());
     }
