@@ -14,10 +14,9 @@ public class ApplianceInstallerHandlerComponent(IList<InstallerHandler> handlers
     {
         string prompt = BuildPromptMessage(ApplicationMetadata.Core.Appliance.Get().Result);
         IEnumerable<string> choices = handlers.Select(h => h.Label);
-        SelectionPrompt<string> content = new SelectionPrompt<string>()
+        return new SelectionPrompt<string>()
             .Title(prompt)
             .AddChoices(choices);
-        return content;
     }
 
     private static string BuildPromptMessage(Appliance appliance)

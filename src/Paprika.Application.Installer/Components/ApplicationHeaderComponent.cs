@@ -12,12 +12,11 @@ public class ApplicationHeaderComponent : IRenderableComponent, ILoggingComponen
         AssemblyName assemblyName = Assembly.GetExecutingAssembly().GetName();
         Style nameStyle = new(Color.LightGreen, decoration: Decoration.Underline);
         Style metadataStyle = new(Color.LightGreen);
-        IRenderable content = new Padder(new Rows([
+        return new Padder(new Rows([
             new Markup("Paprika.Application.Installer", nameStyle),
             new Markup($"Version: {assemblyName.Version}", metadataStyle),
             new Markup($"Author: Example Labs", metadataStyle)
         ]), new Padding(3, 1));
-        return content;
     }
     public void LogMessage(ILogger logger)
     {

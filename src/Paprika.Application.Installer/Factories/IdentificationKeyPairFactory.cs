@@ -11,7 +11,6 @@ public class IdentificationKeyPairFactory : IFactory<IdentificationKeyPair>
         using var rsa = RSA.Create(2048);
         var publicKey = rsa.ExportRSAPublicKey();
         var privateKey = rsa.ExportRSAPrivateKey();
-        var keyPair =  new IdentificationKeyPair(publicKey, privateKey);
-        return keyPair;
+        return new IdentificationKeyPair(publicKey, privateKey);
     }
 }

@@ -51,7 +51,7 @@ public abstract class SlotGroupBasedApplianceInstaller : IApplianceInstaller
             {
                 continue;
             }
-            var slotPositionMetadata = new SlotPositionMetadata
+            yield return new SlotPositionMetadata
             {
                 Id = slot.Id,
                 Index = slot.Index,
@@ -63,21 +63,18 @@ public abstract class SlotGroupBasedApplianceInstaller : IApplianceInstaller
                 Z = ZOffset,
                 ScanRange = ScanRange
             };
-            yield return slotPositionMetadata;
         }
     }
 
     public CreateApplianceRequest GetApplianceRequest(Firmware firmware, IdentificationKeyPair keyPair)
     {
-        var request = new CreateApplianceRequest
+        return new CreateApplianceRequest
         {
             Model = Model,
             FirmwareId = firmware?.Id,
             PublicKey = keyPair.PublicKey,
             Label = GetRandomLabel()
         };
-        
-        return request;
     }
 
     public IEnumerable<CreateApplianceSlotGroupRequest> GetApplianceSlotGroupRequests(Appliance appliance)

@@ -21,7 +21,6 @@ public class ApplianceInstallerParametersExecutorStep(AppliancesApiAdapter appli
         Elvelio.Appliances.Core.ApplianceParameters applianceParameters = await appliancesApiAdapter.Parameters.Save(request);
         await ApplicationMetadata.Core.ApplianceParameters.Set(applianceParameters);
 
-        FeedbackSuccessComponent feedback = new("Appliance parameters saved successfully!");
-        return feedback;
+        return new FeedbackSuccessComponent("Appliance parameters saved successfully!");
     }
 }

@@ -14,7 +14,7 @@ public class ApplianceUpdaterSettingsExecutorStep : IApplianceUpdaterExecutorSte
         await ApplicationMetadata.Vision.CalibrationPullOff.Set(installer.SpatialRange.Minimum());
         await ApplicationMetadata.Sentinel.SafeFocusRange.Set(installer.SafeFocusRange);
         await ApplicationMetadata.Sentinel.SafeMovementRange.Set(installer.SafeMovementRange);
-        await ApplicationMetadata.Sentinel.ScannerPeriodInSeconds.Set((decimal)installer.ScannerPeriodInSeconds);
+        await ApplicationMetadata.Sentinel.ScannerPeriodInSeconds.Set(installer.ScannerPeriodInSeconds);
 
         return new FeedbackSuccessComponent("Appliance local settings saved successfully!");
     }
