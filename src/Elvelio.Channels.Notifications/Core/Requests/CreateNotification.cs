@@ -1,7 +1,5 @@
 namespace Elvelio.Channels.Notifications.Core.Requests;
 
-#pragma warning disable IDE1006
-
 public class CreateNotification
 {
     [System.Diagnostics.CodeAnalysis.SetsRequiredMembers]
@@ -12,4 +10,3 @@ public class CreateNotification
 
     public required INotificationRequest Request { get; init; }
 }
-#pragma warning restore IDE1006
