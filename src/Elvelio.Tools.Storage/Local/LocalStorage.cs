@@ -129,7 +129,7 @@ public class LocalStorage(string? baseDirectory = null) : ILocalStorage
             return Root;
         }
 
-        var systemBasedPath = (string)(LiteralDirectorySeparatorFilePath)new OperatingSystemBasedFilePath(path);
+        var systemBasedPath = (string)new OperatingSystemBasedFilePath(path);
         var fullPath = Path.Join(Root, systemBasedPath);
 
         return fullPath;

@@ -10,7 +10,7 @@ internal static class PathUtilities
     {
         var applicationName = (Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).GetName();
 
-        return (string)(LiteralDirectorySeparatorFilePath)new OperatingSystemBasedFilePath(new FilePath(path, applicationName.Name));
+        return (string)new OperatingSystemBasedFilePath(new FilePath(path, applicationName.Name));
     }
 
     public static string AddApplicationName(this Environment.SpecialFolder folder) => Environment.GetFolderPath(folder).AddApplicationName();
