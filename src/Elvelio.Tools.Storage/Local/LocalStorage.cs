@@ -130,8 +130,6 @@ public class LocalStorage(string? baseDirectory = null) : ILocalStorage
         }
 
         var systemBasedPath = (string)new OperatingSystemBasedFilePath(path);
-        var fullPath = Path.Join(Root, systemBasedPath);
-
-        return fullPath;
+        return Path.Join(Root, systemBasedPath);
     }
 }
