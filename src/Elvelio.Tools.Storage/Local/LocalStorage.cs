@@ -39,7 +39,7 @@ public class LocalStorage(string? baseDirectory = null) : ILocalStorage
         var fullPath = GetFileLocation(path);
 
         var entries = !Directory.Exists(fullPath)
-            ? (IEnumerable<FilePath>)new List<FilePath>()
+            ? new List<FilePath>()
             : Directory.EnumerateFiles(fullPath)
                 .Select(file => OperatingSystemBasedFilePath.ToFilePath(Path.GetRelativePath(Path.Join(Root, "."), file)));
 
