@@ -1,5 +1,3 @@
-using Paprika.Application.Installer.Installers.Belravik;
-
 namespace Paprika.Application.Installer.Components;
 
 public class ApplianceAutoCalibrationSectionHeaderComponent : SectionHeaderComponent

@@ -1,4 +1,3 @@
-using Paprika.Application.Installer.Executors;
 using System.Diagnostics.CodeAnalysis;
 
 namespace Paprika.Application.Installer.Data;

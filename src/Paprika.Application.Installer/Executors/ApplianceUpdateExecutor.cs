@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using Elvelio.Appliances.Core;
 using Elvelio.Tools.Observability.Logging;
 using Paprika.Application.Installer.Components;
 using Paprika.Application.Installer.Executors.Steps.Updater;

@@ -4,7 +4,6 @@ using Elvelio.Appliances.Core.Requests.Appliances;
 using Elvelio.Appliances.Core.Requests.Parameters;
 using Elvelio.Appliances.Core.Requests.SlotGroups;
 using Paprika.Application.Installer.Data;
-using Paprika.Application.Installer.Layouts;
 using Paprika.Application.Metadata.Models;
 // ReSharper disable InconsistentNaming
 namespace Paprika.Application.Installer.Installers;

@@ -1,5 +1,4 @@
 using Paprika.Application.Installer.Layouts;
-using Paprika.Application.Metadata.Models;
 
 namespace Paprika.Application.Installer.Utilities;
 

@@ -2,7 +2,6 @@ using Elvelio.Appliances.API.Adapter;
 using Elvelio.Tools.Observability.Logging;
 using Paprika.Application.Installer.Components;
 using Paprika.Application.Installer.Installers;
-using Paprika.Application.Installer.Installers.Belravik;
 using Paprika.Application.Metadata;
 
 namespace Paprika.Application.Installer.Executors.Steps.Installer;

@@ -1,5 +1,3 @@
-using Elvelio.Appliances.API.Adapter;
-using Elvelio.Tools.Observability.Logging;
 using Paprika.Application.Installer.Components;
 using Paprika.Application.Installer.Installers;
 using Paprika.Application.Metadata;
