@@ -1,4 +1,6 @@
 using Elvelio.Appliances.API.Adapter;
+using Elvelio.Appliances.Core;
+using Elvelio.Appliances.Core.Requests.Parameters;
 using Elvelio.Tools.Observability.Logging;
 using Paprika.Application.Installer.Components;
 using Paprika.Application.Installer.Installers;
@@ -15,9 +17,9 @@ public class ApplianceInstallerParametersExecutorStep(AppliancesApiAdapter appli
 
     public async Task<FeedbackComponent> Execute(IApplianceInstaller installer)
     {
-        Elvelio.Appliances.Core.Appliance appliance = await ApplicationMetadata.Core.Appliance.Get();
-        Elvelio.Appliances.Core.Requests.Parameters.SaveApplianceParametersRequest request = installer.GetApplianceParametersRequest(appliance);
-        Elvelio.Appliances.Core.ApplianceParameters applianceParameters = await appliancesApiAdapter.Parameters.Save(request);
+        Appliance appliance = await ApplicationMetadata.Core.Appliance.Get();
+        SaveApplianceParametersRequest request = installer.GetApplianceParametersRequest(appliance);
+        ApplianceParameters applianceParameters = await appliancesApiAdapter.Parameters.Save(request);
         await ApplicationMetadata.Core.ApplianceParameters.Set(applianceParameters);
 
         return new FeedbackSuccessComponent("Appliance parameters saved successfully!");

@@ -1,5 +1,6 @@
 using Elvelio.Appliances.API.Adapter;
 using Elvelio.Appliances.Core;
+using Elvelio.Appliances.Core.Requests.SlotGroups;
 using Elvelio.Tools.Observability.Logging;
 using Paprika.Application.Installer.Components;
 using Paprika.Application.Installer.Installers;
@@ -19,7 +20,7 @@ public class ApplianceInstallerSlotGroupsExecutorStep(AppliancesApiAdapter appli
         List<ApplianceSlotGroup> slotGroups = [];
 
         Appliance appliance = await ApplicationMetadata.Core.Appliance.Get();
-        foreach (Elvelio.Appliances.Core.Requests.SlotGroups.CreateApplianceSlotGroupRequest request in installer.GetApplianceSlotGroupRequests(appliance))
+        foreach (CreateApplianceSlotGroupRequest request in installer.GetApplianceSlotGroupRequests(appliance))
         {
             ApplianceSlotGroup slotGroupResponse = await appliancesApiAdapter.SlotGroups.Create(request);
             slotGroups.Add(slotGroupResponse);

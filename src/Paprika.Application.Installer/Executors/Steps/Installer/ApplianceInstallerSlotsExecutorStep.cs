@@ -1,3 +1,4 @@
+using Elvelio.Appliances.Core;
 using Paprika.Application.Installer.Components;
 using Paprika.Application.Installer.Installers;
 using Paprika.Application.Metadata;
@@ -12,7 +13,7 @@ public class ApplianceInstallerSlotsExecutorStep : IApplianceInstallerExecutorSt
     public async Task<FeedbackComponent> Execute(IApplianceInstaller installer)
     {
         List<SlotGroupPositionMetadata> slotGroupPositions = [];
-        foreach (Elvelio.Appliances.Core.ApplianceSlotGroup slotGroup in await ApplicationMetadata.Core.ApplianceSlotGroups.Get())
+        foreach (ApplianceSlotGroup slotGroup in await ApplicationMetadata.Core.ApplianceSlotGroups.Get())
         {
             SlotGroupPositionMetadata slotGroupPosition = installer.GetSlotGroupPositionMetadata(slotGroup);
             slotGroupPositions.Add(slotGroupPosition);
