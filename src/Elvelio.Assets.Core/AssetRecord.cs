@@ -15,7 +15,7 @@ public class AssetRecord : ISerializableData
         Id = asset.Id;
         Name = asset.File.Name;
         Type = asset.File.Type.MimeCode;
-        Path = new LiteralDirectorySeparatorFilePath(asset.File.Path, '/');
+        Path = new LiteralDirectorySeparatorFilePath(asset.File.Path, Assets.DirectorySeparator);
         CreatedAt = asset.CreatedAt;
         UpdatedAt = asset.UpdatedAt;
     }

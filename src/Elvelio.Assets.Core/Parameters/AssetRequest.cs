@@ -11,7 +11,7 @@ public class AssetRequest
     {
         Name = name;
         File = file;
-        Path = new LiteralDirectorySeparatorFilePath(path, '/');
+        Path = new LiteralDirectorySeparatorFilePath(path, Assets.DirectorySeparator);
     }
 
     public required string Name { get; init; } 
