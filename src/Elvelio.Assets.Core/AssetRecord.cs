@@ -1,6 +1,5 @@
 using System.Diagnostics.CodeAnalysis;
 using Elvelio.Tools.Serialization;
-using Elvelio.Tools.Generics.Domain;
 using Elvelio.Tools.Media.Paths;
 
 namespace Elvelio.Assets.Core;

@@ -1,6 +1,3 @@
-using Elvelio.Tools.Media;
-using Elvelio.Tools.Media.Paths;
-
 namespace Elvelio.Assets.Core;
 
 public static class Assets
