@@ -1,8 +1,6 @@
 using Elvelio.Authentication.Adapter;
 using Elvelio.Tools.Application.Adapter.Configuration;
 using Elvelio.Tools.Application.Adapter.Identity;
-using Elvelio.Tools.Generics.Patterns.Building;
-using Microsoft.Extensions.DependencyInjection;
 
 namespace Elvelio.Authentication.Configuration.Adapter;
 

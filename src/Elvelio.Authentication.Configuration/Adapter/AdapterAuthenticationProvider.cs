@@ -1,7 +1,6 @@
 using Elvelio.Authentication.Adapter;
 using Elvelio.Authentication.Adapter.Data;
 using Elvelio.Tools.Application.Adapter.Identity;
-using Elvelio.Tools.Generics.Patterns.Building;
 
 namespace Elvelio.Authentication.Configuration.Adapter;
 

@@ -1,6 +1,5 @@
 using Elvelio.Authentication.Adapter;
 using Elvelio.Tools.Application.Adapter.Identity;
-using Elvelio.Tools.Generics.Patterns.Building;
 
 namespace Elvelio.Authentication.Configuration.Adapter;
 
