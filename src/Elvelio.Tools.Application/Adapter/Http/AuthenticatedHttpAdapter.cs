@@ -1,4 +1,3 @@
-using Elvelio.Tools.Application.Adapter.Http;
 using Newtonsoft.Json;
 
 namespace Elvelio.Tools.Application.Adapter.Http;

@@ -1,4 +1,3 @@
-using Elvelio.Tools.Application.Adapter.Http;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Converters;
 using Newtonsoft.Json.Serialization;

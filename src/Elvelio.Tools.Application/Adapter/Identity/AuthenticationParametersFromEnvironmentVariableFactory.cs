@@ -1,5 +1,4 @@
 using Elvelio.Tools.Generics.Configuration;
-using Elvelio.Tools.Generics.Patterns.Building;
 
 namespace Elvelio.Tools.Application.Adapter.Identity;
 

@@ -1,5 +1,3 @@
-using System.Diagnostics.CodeAnalysis;
-
 namespace Elvelio.Tools.Application.Adapter.Identity;
 
 public class AuthenticationScope : IAuthenticationScope

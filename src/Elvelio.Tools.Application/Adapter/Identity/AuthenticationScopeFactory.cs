@@ -1,5 +1,3 @@
-using Elvelio.Tools.Generics.Patterns.Building;
-
 namespace Elvelio.Tools.Application.Adapter.Identity;
 
 public class AuthenticationScopeFactory : IAuthenticationScopeFactory

@@ -1,5 +1,4 @@
 using Elvelio.Tools.Application.Identity;
-using Elvelio.Tools.Generics.Patterns.Building;
 using Microsoft.AspNetCore.Http;
 
 namespace Elvelio.Tools.Application.Adapter.Identity;
