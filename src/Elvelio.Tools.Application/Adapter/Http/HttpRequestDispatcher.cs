@@ -12,9 +12,7 @@ public class HttpRequestDispatcher
     public HttpResponseMessage Send(HttpRequestMessageProvider requestProvider,
         CancellationToken? cancellationToken = default)
     {
-        var task = SendAsync(requestProvider, cancellationToken);
-
-        return task.Result;
+        return SendAsync(requestProvider, cancellationToken).Result;
     }
 
     public virtual async Task<HttpResponseMessage> SendAsync(HttpRequestMessageProvider requestProvider,
