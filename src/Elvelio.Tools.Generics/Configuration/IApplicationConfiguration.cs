@@ -1,5 +1,3 @@
-using Microsoft.Extensions.DependencyInjection;
-
 namespace Elvelio.Tools.Generics.Configuration;
 
 public interface IApplicationConfiguration<in TConfigurableType>
