@@ -46,9 +46,7 @@ public class HttpResponseAuthenticationManager : IReadableAuthenticationManager
     {
         var cookieCol = GetCookieCollection();
 
-        var cookie = cookieCol.FirstOrDefault(cookie => cookie.Name == name);
-
-        return cookie;
+        return cookieCol.FirstOrDefault(cookie => cookie.Name == name);
     }
 
     private CookieCollection GetCookieCollection()
