@@ -1,4 +1,3 @@
-using Elvelio.Tools.Generics.Patterns.Building;
 using System.Security.Claims;
 using System.Security.Principal;
 

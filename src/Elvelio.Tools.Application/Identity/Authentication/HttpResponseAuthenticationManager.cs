@@ -1,7 +1,6 @@
 using System.Diagnostics.CodeAnalysis;
 using System.Net;
 using System.Net.Http;
-using System.Net.Http.Headers;
 
 namespace Elvelio.Tools.Application.Identity.Authentication;
 public class HttpResponseAuthenticationManager : IReadableAuthenticationManager

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using System.Net.Http.Headers;
 
 namespace Elvelio.Tools.Application.Identity.Authentication;
 
