@@ -1,5 +1,3 @@
-using System.Diagnostics.CodeAnalysis;
-
 namespace Elvelio.Tools.Generics.Data.Pages;
 
 public interface ILimitOffsetPagination
