@@ -1,5 +1,3 @@
-using System;
-
 namespace Elvelio.Tools.Media;
 
 public readonly struct BinaryData

@@ -1,5 +1,4 @@
 using System.Diagnostics.CodeAnalysis;
-using System.IO;
 using Mime = HeyRed.Mime.MimeTypesMap;
 
 namespace Elvelio.Tools.Media;
