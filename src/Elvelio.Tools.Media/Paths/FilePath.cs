@@ -1,5 +1,4 @@
 using System.Collections;
-using Elvelio.Tools.Media.Paths.Expressions.Media;
 using Elvelio.Tools.Serialization;
 
 namespace Elvelio.Tools.Media.Paths;
