@@ -103,7 +103,7 @@ public class ExistingApplianceTests(PlatformStandIn platform) : IClassFixture<Pl
         terminal.WaitFor("What do you want to do?");
         terminal.Type(string.Concat(Enumerable.Repeat(ProgramTerminal.Down, Cancel)) + ProgramTerminal.Enter);
 
-        Assert.NotEqual(0, terminal.WaitForExit());
+        Assert.Equal(0, terminal.WaitForExit());
         Assert.Contains("Ok, bye!", terminal.Output);
     }
 

@@ -24,7 +24,7 @@ public class LocalStorage(string? baseDirectory = null) : ILocalStorage
     {
         var fileLocation = GetFileLocation(filePath);
 
-        if (!Path.Exists(fileLocation)) {
+        if (!File.Exists(fileLocation)) {
             return null;
         }
 

@@ -18,7 +18,7 @@ public class FinishProcessExecutor : IExecutor
     public Task Execute()
     {
         Renderer.Render(new FeedbackSuccessComponent("Ok, bye!"), this.logger);
-        Environment.Exit(-1);
+        Environment.Exit(0);
         return Task.CompletedTask;
     }
 }
